@@ -139,7 +139,7 @@ public class LadderMapSave : MonoBehaviour
             else if (TempTile.MT == MapType.Tile)
             {
                 // Normal tiles store only a position, with no sprite element.
-                if (TempTile.tile == TileType.NORMAL)
+                if (TempTile.tile == TileType.NorTile)
                 {
                     SetPos(NorTile, OBJvector, false);
                 }
@@ -183,7 +183,7 @@ public class LadderMapSave : MonoBehaviour
             }
             else if (TempTile.MT == MapType.Trap)
             {
-                if(TempTile.trap == TrapType.CANNON)
+                if(TempTile.trap == TrapType.Cannon)
                 {
                     // A cannon must also have a link set; the link position is saved as LinkPos
                     // after ThisPos.

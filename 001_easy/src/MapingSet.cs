@@ -173,7 +173,7 @@ public class MapingSet : MonoBehaviour {
         SetAttribute (NT_SpriteNode, "EndTileSprite2", EndTileSprite2.name);
         // Boss sprite is written only in Single mode, so readers must allow it to be missing in
         // other modes.
-        if(GC.GM1 == GameMode.Single){
+        if(GC.GM1 == GameMode1.PVCMode){
             SetAttribute (NT_SpriteNode, "BossTileSprite", BossTileSprite.name);
         }
         // Entries of one category are flattened into one element: every tile adds its ThisPos and
@@ -190,7 +190,7 @@ public class MapingSet : MonoBehaviour {
                 SetAttribute (LandNode, "X", MS.X);
                 SetAttribute (LandNode, "Y", MS.Y);
             } else if (MS.MT == MapType.Tile) { //타일 타입 타일 타입별 조건에 따른 세팅값 추출
-                if (MS.tile == TileType.NormalTile) {
+                if (MS.tile == TileType.NorTile) {
                     SetPos (NorTileNode, Pos, false);
                 } else if (MS.tile == TileType.Teleport) {
                     // Needs a linked object; a Teleport with no link throws here and the file is

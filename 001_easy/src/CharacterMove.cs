@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// The ladder game's runner: walks in the direction the ladder tiles give it until told to stop.
+/// </summary>
+public class CharacterMove : MonoBehaviour {
+
+	public float Speed = 3f;
+	private Vector3 Direction = Vector3.zero;
+
+	void Awake() {
+		StaticUIInfor.CRM = this.gameObject.GetComponent<CharacterMove>();
+	}
+
+	void Update() {
+		transform.position += Direction * Speed * Time.deltaTime;
+	}
+
+	/// <summary>
+	/// Vector3.zero stops the runner.
+	/// </summary>
+	public void Move(Vector3 direction) {
+		Direction = direction;
+	}
+}

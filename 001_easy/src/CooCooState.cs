@@ -1,0 +1,1 @@
+public enum CooCooState { None, Choice, Moving }

@@ -1,0 +1,1 @@
+public enum FlipState { NorTile, None, EndTile, BossTile, TripleTile, ChoTile, StnTile }

@@ -1,0 +1,1 @@
+public enum FourVecter { Right, Left, UP, Down }

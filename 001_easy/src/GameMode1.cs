@@ -1,0 +1,1 @@
+public enum GameMode1 { MissionMode, PVCMode, BossMode }

@@ -1,0 +1,1 @@
+public enum GameMode2 { LimitTimeMode, PoolingRegen, GetScoreMode }

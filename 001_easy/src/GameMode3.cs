@@ -1,0 +1,1 @@
+public enum GameMode3 { None, GetScoreMode, AllTileFlipMode, FixTileFlipMode, AllOBJDeleteMode, FixOBJDeleteMode, GetItemMode }

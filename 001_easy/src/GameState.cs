@@ -1,0 +1,1 @@
+public enum GameState { None, Ready, GamePlaying, GamePause, GameResult, ItemInvoke }

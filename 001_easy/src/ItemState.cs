@@ -1,0 +1,1 @@
+public enum ItemState { Off, On }

@@ -1,0 +1,1 @@
+public enum KeepItemState { Banana, Hold }

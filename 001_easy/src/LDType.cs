@@ -1,0 +1,1 @@
+public enum LDType { NONE, LEFT, RIGTH, DOWN, EMPTY, ARRIVAL }

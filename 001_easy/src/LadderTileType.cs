@@ -1,0 +1,1 @@
+public enum LadderTileType { NONE, LEFT, RIGTH, DOWN, EMPTY, ARRIVAL }

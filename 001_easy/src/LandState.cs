@@ -1,0 +1,1 @@
+public enum LandState { None, Single, Multi, Fence }

@@ -1,0 +1,1 @@
+public enum MapType { Landmark, Tile, Trap }

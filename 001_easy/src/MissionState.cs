@@ -1,0 +1,1 @@
+public enum MissionState { None, Day, Week }

@@ -1,0 +1,1 @@
+public enum MongchiAnimState { None, Wiat, Right, Left, Up, Down }

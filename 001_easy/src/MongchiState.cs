@@ -1,0 +1,1 @@
+public enum MongchiState { None, LoadIndexSet, LoadIndexSetting, LoadSearch, Move, Moving, Delaying }

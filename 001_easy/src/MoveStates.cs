@@ -1,0 +1,1 @@
+public enum MoveStates { NONE, UP, DOWN, LEFT, RIGHT }

@@ -1,0 +1,1 @@
+public enum PoolingAnimState { None, Wiat, UP, Down, Run }

@@ -1,0 +1,1 @@
+public enum PoolingState { None, Choice, GoMove, Moving, Change, BackMove }

@@ -1,0 +1,1 @@
+public enum TachiAnimState { None, Wiat, Right, Left, Up, Down }

@@ -1,0 +1,1 @@
+public enum TileType { NorTile, Teleport, MovingWalk, BrokenTile, SlowTile, TripleTile, Ground, CreateItemTile, LadderTile }

@@ -1,0 +1,1 @@
+public enum TrapType { Cannon, Thorn, Flame, Hide }

@@ -1,0 +1,1 @@
+public enum TurtleState { Forward, Reverse }

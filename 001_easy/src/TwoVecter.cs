@@ -1,0 +1,1 @@
+public enum TwoVecter { None, RightRot, LeftRot, UpDown, LeftRight, UpLeft, UpRight, DownLeft, DownRight }
