@@ -296,7 +296,6 @@ public class UpDateUser : MonoBehaviour
 		SetAttribute(XmlDoc, node, "BossWin", Achi.GetGoogleBossWin().ToString());
 		SetAttribute(XmlDoc, node, "Attend", Achi.GetGoogleAttend().ToString());
 
-		Directory.CreateDirectory(Application.persistentDataPath);
 		XmlDoc.Save(FilePath());
 		Doc = XmlDoc;
 	}

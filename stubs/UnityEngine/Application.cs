@@ -26,7 +26,12 @@ namespace UnityEngine
         /// <summary>The folder that holds Resources; the setting UNITY_DATA_PATH points it elsewhere.</summary>
         public static string dataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? FindDataPath();
         /// <summary>The user's save folder; the setting UNITY_PERSISTENT_PATH points it elsewhere.</summary>
-        public static string persistentDataPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH")
+        public static string persistentDataPath
+        {
+            get { Directory.CreateDirectory(savePath); return savePath; }
+            set { savePath = value; }
+        }
+        static string savePath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_PATH")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".easy");
         public static string loadedLevelName = "";
         public static string unityVersion = "4.6.0f3";

@@ -98,7 +98,7 @@ namespace UnityEngine
                     .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null); } })
                     .Where(x => x.Name == name && typeof(Component).IsAssignableFrom(x))
                     .OrderBy(x => x.Namespace == null ? 0 : 1).FirstOrDefault();
-                types[name] = t;
+                if (t != null) types[name] = t;
                 return t;
             }
         }
