@@ -120,6 +120,11 @@ public static class Host
                 .Select(f => (GameObject)f.GetValue(ui)).Where(g => g != null && g.activeInHierarchy).Select(g => g.name);
             Print("  popups: " + string.Join(", ", open));
         }
+        Service service = UnityEngine.Object.FindObjectOfType<Service>();
+        if (service != null) Print("  consent: " + (service.ServiceObj.activeSelf ? "asked" : "kept") + (service.AlimPopUp.activeSelf ? ", notice shown" : ""));
+        GameObject bgm = GameObject.Find("_BGMManager");
+        AudioSource music = bgm == null ? null : bgm.GetComponent<AudioSource>();
+        if (music != null && music.isPlaying) Print("  music: " + music.clip.name);
         if (Application.loadedLevelName == "2_WorldMap" && StaticUIInfor.WMC)
             Print("  lives: " + StaticUIInfor.WMC.GetLifeCount() + "/" + StaticUIInfor.UC.GetLifeMax());
         string save = Path.Combine(Application.persistentDataPath, "User.xml");

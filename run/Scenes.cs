@@ -40,7 +40,7 @@ public static partial class Scenes
     public static T Add<T>(GameObject go) where T : Component
     {
         T c = go.AddComponent<T>();
-        if (!scripts.ContainsKey(typeof(T))) scripts[typeof(T)] = c;
+        if (typeof(T).Assembly != typeof(GameObject).Assembly && !scripts.ContainsKey(typeof(T))) scripts[typeof(T)] = c;
         return c;
     }
 
@@ -59,8 +59,9 @@ public static partial class Scenes
 
     /// <summary>
     /// Fills every public field of c that is still empty: an object field gets a blank object
-    /// named after the field (inactive: popups and effects start hidden), a component field the
-    /// scene's instance of that script or a new object carrying it, an array the size given.
+    /// named after the field (inactive: popups and effects start hidden), an engine or library
+    /// component a new object carrying it, a project script the scene's instance of it (once
+    /// built), an array the size given.
     /// </summary>
     public static void Fill(Component c, Transform under = null, params (string field, int size)[] sizes)
     {
@@ -90,11 +91,11 @@ public static partial class Scenes
     static object New(Type t, string name, Transform parent)
     {
         if (t == typeof(GameObject)) return Obj(name, parent, false);
-        if (scripts.TryGetValue(t, out Component existing)) return existing;
+        if (t.Assembly != typeof(GameObject).Assembly)
+            return scripts.TryGetValue(t, out Component existing) ? existing : null; // a project script is the scene's own
         if (t == typeof(Collider)) t = typeof(BoxCollider);
         var go = Obj(name, parent);
         var c = go.AddComponent(t);
-        if (t.Assembly != typeof(GameObject).Assembly && !scripts.ContainsKey(t)) scripts[t] = c;
         if (c is UISprite sprite) sprite.spriteName = name;
         return c;
     }

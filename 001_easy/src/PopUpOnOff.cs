@@ -555,16 +555,8 @@ public class PopUpOnOff : MonoBehaviour
 	/// <param name="sec">Sec.</param>
 	public void SetTimer(string time, float sec)
 	{
-		// Pads seconds below 10 with a zero. "{0:N0}" rounds to a whole number. Example: time "4:"
-		// and sec 7 give "04:07".
-		if (sec < 10f)
-		{
-			LB.SetTimer("0" + time + "0" + string.Format("{0:N0}", sec));
-		}
-		else
-		{
-			LB.SetTimer("0" + time + string.Format("{0:N0}", sec));
-		}
+		// Whole seconds, padded to two digits. Example: time "4:" and sec 7.6 give "04:07".
+		LB.SetTimer("0" + time + ((int)sec).ToString("00"));
 	}
 
 	/// <summary>

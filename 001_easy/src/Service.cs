@@ -11,6 +11,12 @@ public class Service : MonoBehaviour
 
     public GameObject AlimPopUp;
 
+    void Start()
+    {
+        ServiceXml.LoadXML();
+        SetGameService();
+    }
+
     /// <summary>
     /// Runs only once, guarded by Onflag. If consent is already stored, Count starts at 2, as if
     /// both boxes were ticked, and the notice popup opens. Otherwise the consent screen opens with
@@ -48,6 +54,7 @@ public class Service : MonoBehaviour
             ServiceObj.SetActive(false);
             AlimPopUp.SetActive(true);
             ServiceXml.SetServiceflag(true);
+            ServiceXml.xmlSave();
         }
     }
 
@@ -61,6 +68,7 @@ public class Service : MonoBehaviour
             ServiceObj.SetActive(false);
             AlimPopUp.SetActive(true);
             ServiceXml.SetServiceflag(true);
+            ServiceXml.xmlSave();
         }
     }
 

@@ -18,7 +18,7 @@ public class ServiceInfo : MonoBehaviour
     {
         // FileLoad becomes the full path here, and xmlSave writes to it as is, so LoadXML must run
         // before xmlSave.
-        FileLoad = Application.persistentDataPath + FileLoad;
+        FileLoad = Path.Combine(Application.persistentDataPath, "Service.xml");
         if (File.Exists(FileLoad))
         {
             LoadFlag = true;

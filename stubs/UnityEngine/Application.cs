@@ -91,7 +91,12 @@ namespace UnityEngine
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString(), LogType.Log, Environment.StackTrace); }
         public static void LogWarning(object message) { Write(message?.ToString(), LogType.Warning, Environment.StackTrace); }
         public static void LogError(object message) { Write(message?.ToString(), LogType.Error, Environment.StackTrace); }
-        public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception, e.StackTrace ?? ""); }
+        public static void LogException(Exception e)
+        {
+            string stack = e.StackTrace ?? "";
+            string top = stack.Split('\n').FirstOrDefault(l => l.Trim().Length > 0);
+            Write(e.GetType().Name + ": " + e.Message + (top == null ? "" : " (" + top.Trim() + ")"), LogType.Exception, stack);
+        }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
