@@ -120,6 +120,9 @@ public static class Host
                 .Select(f => (GameObject)f.GetValue(ui)).Where(g => g != null && g.activeInHierarchy).Select(g => g.name);
             Print("  popups: " + string.Join(", ", open));
         }
+        GameController gc = StaticGameInfor.GC;
+        if (gc) Print("  game: " + gc.GS + ", time " + gc.GetGameTime().ToString("0.0") + ", flipped " + gc.GetTileCount() + ", presses " + gc.GetButtonCount());
+        if (ui && (ui.ClearPopup.activeSelf || ui.FailPopup.activeSelf)) Print("  result: " + ui.AnimSprite[ui.ClearPopup.activeSelf ? 1 : 0].spriteName);
         Service service = UnityEngine.Object.FindObjectOfType<Service>();
         if (service != null) Print("  consent: " + (service.ServiceObj.activeSelf ? "asked" : "kept") + (service.AlimPopUp.activeSelf ? ", notice shown" : ""));
         GameObject bgm = GameObject.Find("_BGMManager");

@@ -1,0 +1,237 @@
+// The host's part: scenes 3_LoadGame and 4_Tutorial, built as their scene files would hold them:
+// the 13x13 board, the player, the controllers and the prefabs that LoadGame spawns.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    const int UILayer = 5;
+
+    static void Game()
+    {
+        var lb = Make<LablePrint>("LablePrint");
+        var ui = Make<PopUpOnOff>("PopUpOnOff");
+        Fill(ui, ui.transform, ("StarTexture", 3), ("AnimSprite", 4), ("UITweenScale", 0));
+        foreach (var s in ui.AnimSprite) s.transform.SetParent(ui.ClearPopup.transform, false);
+        lb.FailLB = Label("FailLB", ui.FailPopup.transform);
+        lb.NoticeLB = Label("NoticeLB", ui.NoticePopup.transform);
+        lb.OKLB = Label("OKLB", ui.OKPopup.transform);
+        lb.YesNoLB = Label("YesNoLB", ui.YesNoPopup.transform);
+        lb.TipLB = Label("TipLB", ui.Loading.transform);
+        lb.MyScoreLB = Label("MyScoreLB", ui.BossPopup.transform);
+        lb.AdversaryScoreLB = Label("AdversaryScoreLB", ui.BossPopup.transform);
+        lb.LeftieLB = Label("LeftieLB", ui.EnvironmentPopUp.transform);
+        Fill(lb);
+        lb.ButtonCountLB.name = "ButtonCountLB";
+        Make<TJDisplayAd>("TJDisplayAd");
+        Make<LandAnimController>("LandAnimController");
+
+        var cam = Make<Camera>("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 20, 0);
+        var uiCam = Make<Camera>("UI Camera");
+        uiCam.cullingMask = 1 << UILayer;
+
+        // The board: tiles at (i-6, 0, j-6) under Map, which turns with the map-rotation item.
+        var map = Obj("Map");
+        var tc = Make<TileController>("TileController");
+        tc.tiles = new TileController.dTileClass[13];
+        for (int i = 0; i < 13; i++)
+        {
+            tc.tiles[i] = new TileController.dTileClass { tile = new GameObject[13] };
+            for (int j = 0; j < 13; j++) tc.tiles[i].tile[j] = Tile("Tile_" + i + "_" + j, map.transform, new Vector3(i - 6, 0, j - 6));
+        }
+        Fill(tc, null, ("TREffect", 4), ("MWRotEffect", 4));
+
+        var gc = Make<GameController>("GameController");
+        gc.CAMERA = cam;
+        gc.Map = map;
+        gc.PoolingPrefab = Enemy<Pooling>("Pooling");
+        Fill(gc, null, ("FixTile", 0), ("ReJenIcon", 3), ("CashItemSlot", 3), ("GGUEffect", 4));
+        gc.ClockUI.SetActive(true);
+        gc.ReadyText.name = "ReadyText";
+
+        // The player, "5_Player" as the teleport tiles expect, on the board like the tiles.
+        var player = Make<PlayerController>("5_Player", map.transform);
+        player.tag = "Player";
+        Add<Rigidbody>(player.gameObject);
+        player.PlayerBC = Add<BoxCollider>(player.gameObject);
+        player.PlayerBC.isTrigger = true;
+        player.PlayerBC.size = new Vector3(0.5f, 1f, 0.5f);
+        player.CI = Add<GameCharacter>(player.gameObject);
+        player.PlayerChild = Make<tk2dSprite>("PlayerChild", player.transform);
+        player.TileAnim = Add<tk2dSpriteAnimator>(player.PlayerChild.gameObject);
+        Fill(player, null, ("ItemEffect", 6), ("StartPoint", 0));
+
+        // The stick, its bars on the UI layer that the UI camera draws.
+        var stick = Make<Dir4JoyStick>("Dir4JoyStick");
+        foreach (string n in new[] { "RJSBG", "RJSBar", "LJSBG", "LJSBar" })
+        {
+            var part = Obj(n, stick.transform);
+            part.layer = UILayer;
+            Add<SphereCollider>(part);
+            typeof(Dir4JoyStick).GetField(n).SetValue(stick, part);
+        }
+        Fill(stick);
+        player.TJ = stick;
+
+        var button = Make<Button>("Button");
+        Add<BoxCollider>(button.gameObject);
+        Fill(button);
+
+        var bl = Make<BuffList>("BuffList");
+        Fill(bl, null, ("BuffListArr", 6));
+        foreach (var s in bl.BuffListArr) s.rightAnchor.absolute = 100;
+        gc.BL = bl;
+
+        // The items: pickups that Item spawns, and the cash items of "3_ItemController".
+        var item = Make<Item>("ItemController");
+        Add<UIPlayTween>(item.gameObject);
+        item.Map = map;
+        item.TJ = stick;
+        item.KeepItem = new[] { Keep("Banana"), Keep("Hold") };
+        Fill(item, null, ("ItemGetEffect", 1), ("ItemKBEffect", 1), ("BuffItems", 0), ("DeBuffItems", 0));
+        var cash = Make<CashItem>("3_ItemController");
+        Fill(cash);
+        for (int i = 0; i < 3; i++)
+        {
+            var slot = Make<GetCashItem>("CashItemSlot_" + i);
+            slot.My = gc.CashItemSlot[i];
+        }
+
+        var loader = Make<LoadGame>("LoadGame");
+        loader.Map = map;
+        loader.Player = player.gameObject;
+        loader.PFA = Make<PrefabArr>("PrefabArr");
+        loader.PFA.Enony_Normal = new[] { Enemy<Tachi>("Tachi"), Enemy<Mongchi>("Mongchi"), gc.PoolingPrefab, Enemy<Turtle>("Turtle"), Enemy<Mole>("Mole") };
+        loader.PFA.Enony_Boss = new[] { Enemy<CooCoo>("CooCoo") };
+        loader.PFA.BuffKind = new[] { Pickup("SpeedUPItem"), Pickup("SlowItem"), Pickup("HideItem"), Pickup("BananaItem") };
+        loader.PFA.DeBuffKind = new[] { Pickup("DpadReversalItem"), Pickup("TileMixItem"), Pickup("MapRotationItem"), Pickup("HoldItem"), Pickup("SpeedDownItem"), Pickup("TileReversal") };
+        loader.PFA.Trap = new GameObject[0];
+        loader.PFA.Player = new GameObject[0];
+        Fill(gc);
+        Fill(ui);
+    }
+
+    // ---- the board's pieces ----
+
+    static GameObject Tile(string name, Transform map, Vector3 local)
+    {
+        var go = Obj(name, map);
+        go.transform.localPosition = local;
+        var box = Add<BoxCollider>(go);
+        box.isTrigger = true;
+        var tp = Add<TileParent>(go);
+        tp.Child = Obj("Child", go.transform);
+        tp.ChildSprite = Add<tk2dSprite>(tp.Child);
+        tp.AC = Add<AniMatorController>(tp.Child);
+        tp.AC.parent = go;
+        tp.AC.AnimArr = new tk2dSpriteAnimation[3];
+        tp.Atlas = new tk2dSpriteCollectionData[3];
+        tp.Prefab = new[] { Bullet, Fire };
+        return go;
+    }
+
+    static GameObject bullet, fire;
+    static GameObject Bullet
+    {
+        get
+        {
+            if (bullet) return bullet;
+            using (Engine.PrefabScope())
+            {
+                bullet = Obj("Bullet");
+                bullet.tag = "Trap";
+                Add<Bullet>(bullet);
+                Add<Rigidbody>(bullet);
+                Trigger(bullet, 0.3f);
+            }
+            return bullet;
+        }
+    }
+    static GameObject Fire
+    {
+        get
+        {
+            if (fire) return fire;
+            using (Engine.PrefabScope())
+            {
+                fire = Obj("Fire");
+                fire.tag = "Trap";
+                var trap = Add<FireTrap>(fire);
+                Add<Rigidbody>(fire);
+                Trigger(fire, 0.8f);
+                Fill(trap);
+            }
+            return fire;
+        }
+    }
+
+    static void Trigger(GameObject go, float size)
+    {
+        var box = Add<BoxCollider>(go);
+        box.isTrigger = true;
+        box.size = new Vector3(size, 1, size);
+    }
+
+    /// <summary>An enemy prefab: its script, tag, trigger collider, rigidbody and the effects it shows.</summary>
+    static GameObject Enemy<T>(string tag) where T : MonoBehaviour
+    {
+        using (Engine.PrefabScope())
+        {
+            var go = Obj(tag);
+            go.tag = tag;
+            var c = Add<T>(go);
+            Add<Rigidbody>(go);
+            Trigger(go, 0.5f);
+            var child = Obj("Child", go.transform);
+            var sprite = Add<tk2dSprite>(child);
+            var anim = Add<tk2dSpriteAnimator>(child);
+            foreach (var f in typeof(T).GetFields())
+            {
+                if (f.FieldType == typeof(tk2dSpriteAnimator)) f.SetValue(c, anim);
+                else if (f.FieldType == typeof(tk2dSprite)) f.SetValue(c, sprite);
+            }
+            Fill(c);
+            return go;
+        }
+    }
+
+    /// <summary>A pickup prefab: its tag, trigger collider and timed removal.</summary>
+    static GameObject Pickup(string tag)
+    {
+        using (Engine.PrefabScope())
+        {
+            var go = Obj(tag);
+            go.tag = tag;
+            Trigger(go, 0.5f);
+            var d = Add<DeleteItem>(go);
+            d.ClipName = "DeleteItem";
+            d.AC = Animated(go);
+            return go;
+        }
+    }
+
+    static GameObject Keep(string name)
+    {
+        using (Engine.PrefabScope())
+        {
+            var go = Obj(name);
+            Trigger(go, 0.5f);
+            var k = Add<KeepItem>(go);
+            k.ClipName = "KeepItem";
+            k.AC = Animated(go);
+            return go;
+        }
+    }
+
+    static AniMatorController Animated(GameObject go)
+    {
+        var child = Obj("Child", go.transform);
+        Add<tk2dSprite>(child);
+        Add<tk2dSpriteAnimator>(child);
+        var ac = Add<AniMatorController>(child);
+        ac.parent = go;
+        ac.AnimArr = new tk2dSpriteAnimation[3];
+        return ac;
+    }
+}
