@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Issue: the start and the world map.
+    public class WorldMapTests
+    {
+        [Fact]
+        public void OpeningTheMapMakesThenKeepsTheSave()
+        {
+            var play = new Play();
+            string shown = play.Show();
+            Assert.Contains("LifeLB: 10/30", shown);
+            Assert.Contains("music: FLIPFLIP_WORLDMAP", shown);
+            Assert.Contains("consent: asked", shown);
+            Assert.False(File.Exists(play.SavePath));
+
+            play.Do("click WorldMapController OnApplicationPause true");
+            Assert.True(File.Exists(play.SavePath));
+            play.EditSave("Life", _ => "7");
+
+            Assert.Contains("LifeLB: 7/30", play.Restart().Show());
+        }
+
+        [Fact]
+        public void LivesRechargeByTheTimeAway()
+        {
+            var play = new Play();
+            play.Do("click WorldMapController OnApplicationPause true");
+            play.EditSave("Life", _ => "3");
+            play.EditSave("Year", y => (int.Parse(y) - 1).ToString());
+            Assert.Contains("LifeLB: 30/30", play.Restart().Show());
+        }
+
+        [Fact]
+        public void TheBackKeyClosesTheTopPopupThenAsksBeforeQuitting()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "key Escape 0");
+            Assert.False(Play.Active("ChapterPopup"));
+            play.Do("key Escape 0");
+            Assert.Equal("Are you sure you want to quit?", Play.Label("YesNoLB"));
+            play.Do("click PopUpOnOff SetYesButton");
+            Assert.True(Engine.QuitRequested);
+            Assert.True(File.Exists(play.SavePath));
+        }
+
+        [Fact]
+        public void AChapterOpensOnlyWhenUnlocked()
+        {
+            var play = new Play();
+            play.Do("click Chapter_1 SetPuzzle");
+            Assert.False(Play.Active("ChapterPopup"));
+            play.Do("click Chapter_0 SetPuzzle");
+            Assert.Equal("Forest world", Play.Label("ChapterNameLB"));
+            Assert.Equal("0/30", Play.Label("ChapterStarLB"));
+            Assert.Equal(16, UnityEngine.Object.FindObjectsOfType<ChapterPuzz>().Length);
+        }
+
+        [Fact]
+        public void AStageTileIsSelectedThenDeselected()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_2 SetChoice");
+            Assert.Equal("1 - 3 Stage", Play.Label("StageLB"));
+            Assert.Equal(2, StaticChapterInfor.PuzzleNum);
+            play.Do("click ChapterPuzz_2 SetChoice");
+            Assert.Equal(-1, StaticChapterInfor.PuzzleNum);
+            play.Do("click WorldMapController PuzzleChake");
+            Assert.Equal("Sellect a Puzzle.", Play.Label("OKLB"));
+        }
+
+        [Fact]
+        public void TheBossTileIsRefusedUnder25Stars()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_15 SetChoice", "click WorldMapController PuzzleChake");
+            Assert.Equal("Please collect 25 or more stars.", Play.Label("OKLB"));
+            Assert.False(Play.Active("GameStartPopup"));
+        }
+
+        [Fact]
+        public void ACharacterIsBoughtWithLivesOnlyWhenThereAreEnough()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_0 SetChoice", "click WorldMapController PuzzleChake",
+                "click CharacterController SetRightChange", "click CharacterController", "click PopUpOnOff SetYesButton");
+            Assert.Equal("Insufficient Seed. Would you like to buy?", Play.Label("YesNoLB"));
+            Assert.DoesNotContain(1, StaticUIInfor.UC.GetCharKind());
+
+            play.Do("click PopUpOnOff OffYesNoPopup", "click WorldMapController LifeAdd 40",
+                "click CharacterController", "click PopUpOnOff SetYesButton");
+            Assert.Contains(1, StaticUIInfor.UC.GetCharKind());
+            Assert.Equal(20, StaticUIInfor.WMC.GetLifeCount());
+            Assert.Equal("Blackbean", StaticGameInfor.CharName);
+        }
+
+        [Fact]
+        public void ItemsArePaidWithLivesAndGivenBack()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_0 SetChoice", "click WorldMapController PuzzleChake", "click ItemCall_1");
+            Assert.Equal("8/30", Play.Label("FoodLB"));
+            play.Do("click ItemCall_1");
+            Assert.Equal("10/30", Play.Label("FoodLB"));
+        }
+
+        [Fact]
+        public void StartPaysTwoLivesAndLoadsTheChosenStage()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_0 SetChoice", "click WorldMapController PuzzleChake",
+                "click ItemCall_0", "click WorldMapController SetGameStart", "wait 2");
+            Assert.Equal("3_LoadGame", Application.loadedLevelName);
+            Assert.Equal(new[] { "item_shoes_gold", "Alpha", "Alpha" }, StaticGameInfor.ItemName);
+            Assert.Contains("LifeLB: 6/30", play.Restart().Show());
+        }
+
+        [Fact]
+        public void StartIsRefusedWithoutACharacterOrWithoutLives()
+        {
+            var play = new Play();
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_0 SetChoice", "click WorldMapController PuzzleChake",
+                "click CharacterController", "click WorldMapController SetGameStart");
+            Assert.Equal("Please choose a character.", Play.Label("OKLB"));
+            play.Do("click PopUpOnOff SetOKButton", "click CharacterController", "click WorldMapController LifeAdd -9",
+                "click WorldMapController SetGameStart");
+            Assert.Equal("2_WorldMap", Application.loadedLevelName);
+            Assert.Equal("Insufficient Seed. Would you like to buy?", Play.Label("YesNoLB"));
+        }
+
+        [Fact]
+        public void TermsConsentIsAskedOnceAndKept()
+        {
+            var play = new Play();
+            play.Do("click Service SetCheckL", "click Service SetCheckR");
+            Assert.Contains("consent: kept", play.Show());
+            Assert.Contains("consent: kept", play.Restart().Show());
+        }
+    }
+}
