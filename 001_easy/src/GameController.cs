@@ -487,7 +487,7 @@ public class GameController : MonoBehaviour {
 			if(ButtonCount == 0){
 				if(GM3 == GameMode3.AllTileFlipMode){
 					for(int i=0; i<FTL.Count;i++){
-						if(FTL[i].FS == FlipState.None)
+						if(FTL[i].FS == FlipState.NorTile)
 							SetGameResult(false,"Button");
 					}
 				}else if(GM2 == GameMode2.GetScoreMode){
@@ -496,7 +496,7 @@ public class GameController : MonoBehaviour {
 				}else if(GM3 == GameMode3.FixTileFlipMode){
 					for(int i=0; i<FTL.Count; i++){
 						if(FTL[i].GetFixTileFlag())
-							if(FTL[i].FS == FlipState.None)
+							if(FTL[i].FS == FlipState.NorTile)
 								SetGameResult(false,"Button");
 					}
 				}

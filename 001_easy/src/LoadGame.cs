@@ -992,7 +992,7 @@ public class LoadGame : MonoBehaviour
 
     private void SetHide(XmlDocument xmldoc)
     {
-        string Node = @"Tiles/Trap/Thorn";
+        string Node = @"Tiles/Trap/Hide";
 
 
         Vector3[] HideArr = GetArrPos(xmldoc, Node, false);
@@ -1489,8 +1489,7 @@ public class LoadGame : MonoBehaviour
 
         float[] WarkingTimeArr = GetfloatArrAttribute(xmldoc, Node, "WarkingTime");
 
-        // Only the first turtle entry, Load_0, is built, whatever number of states is listed.
-        for (int i = 0; i < 1; i++)
+        for (int i = 0; i < Arr.Length; i++)
         {
             string _node = Node + "/Load_" + i.ToString();
 
@@ -1501,6 +1500,7 @@ public class LoadGame : MonoBehaviour
 
             temp.GetComponent<Turtle>().SetStart(LoadArr, Arr[i], WarkingTimeArr[i],
                  HoldTimeArr[i], WalkSpeedArr[i]);
+            StaticGameInfor.Turtle.Add(temp);
         }
     }
 

@@ -896,9 +896,7 @@ public class MapingReSet : MonoBehaviour
   }
   void SetHide(XmlDocument xmldoc)
   {
-    // This reads the Thorn node's positions and sprites, together with the Hide-specific time and
-    // flag elements under that same node.
-    string Node = "Tiles/Trap/Thorn";
+    string Node = "Tiles/Trap/Hide";
 
     Vector3[] thisPos = GetArrPos(xmldoc, Node, false);
     if (thisPos == null)
@@ -939,7 +937,7 @@ public class MapingReSet : MonoBehaviour
     {
       MS = GetMaping(thisPos[i]);
       MS.MT = MapType.Trap;
-      MS.trap = TrapType.Thorn;
+      MS.trap = TrapType.Hide;
       MS.GetIMG().sprite = ChackTag(sprite[i]);
       MS.SetTimeValue(down[i]);
       MS.SetTimeValue2(up[i]);

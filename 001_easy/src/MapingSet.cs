@@ -166,6 +166,8 @@ public class MapingSet : MonoBehaviour {
         trapTileNode.AppendChild (SKNode);
         XmlNode FNode = xmlFile.CreateNode (XmlNodeType.Element, "Flame", string.Empty);
         trapTileNode.AppendChild (FNode);
+        XmlNode HNode = xmlFile.CreateNode (XmlNodeType.Element, "Hide", string.Empty);
+        trapTileNode.AppendChild (HNode);
         
         SetAttribute (NT_SpriteNode, "StartTileSprite1", StartTileSprite1.name);
         SetAttribute (NT_SpriteNode, "EndTileSprite1", EndTileSprite1.name);
@@ -290,15 +292,13 @@ public class MapingSet : MonoBehaviour {
                     SetAttribute(FNode, "FlameFirstTime", MS.GetTimeValue3());
                     SetAttribute(FNode, "ChargeSpray", MS.GetFlag().ToString());
                 }
-                // Hide traps are written into the Thorn element, using their own field names, so a
-                // reader tells them apart by those names.
                 if(MS.trap == TrapType.Hide){
-                    SetPos(SKNode, Pos, false);
-                    SetAttribute(SKNode, "Sprite", thisSprite);
-                    SetAttribute(SKNode, "HideTime", MS.GetTimeValue());
-                    SetAttribute(SKNode, "UnHideTime", MS.GetTimeValue2());
-                    SetAttribute(SKNode, "FirstTime", MS.GetTimeValue3());
-                    SetAttribute(SKNode, "HideFlag", MS.GetFlag().ToString());
+                    SetPos(HNode, Pos, false);
+                    SetAttribute(HNode, "Sprite", thisSprite);
+                    SetAttribute(HNode, "HideTime", MS.GetTimeValue());
+                    SetAttribute(HNode, "UnHideTime", MS.GetTimeValue2());
+                    SetAttribute(HNode, "FirstTime", MS.GetTimeValue3());
+                    SetAttribute(HNode, "HideFlag", MS.GetFlag().ToString());
                 }
             }
         }

@@ -94,7 +94,7 @@ namespace UnityEngine
         public static void LogException(Exception e)
         {
             string stack = e.StackTrace ?? "";
-            string top = stack.Split('\n').FirstOrDefault(l => l.Trim().Length > 0);
+            string top = stack.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0 && !l.StartsWith("at System."));
             Write(e.GetType().Name + ": " + e.Message + (top == null ? "" : " (" + top.Trim() + ")"), LogType.Exception, stack);
         }
     }

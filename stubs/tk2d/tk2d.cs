@@ -73,14 +73,16 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public void PlayFromFrame(string name, int start) { Begin(Clip(name), start); }
     public void PlayFromFrame(tk2dSpriteAnimationClip clip, int start) { Begin(clip, start); }
 
+    // Frames (and their events) are shown from the next update on.
     void Begin(tk2dSpriteAnimationClip clip, int start)
     {
         current = clip;
         playing = true;
         clock = start / clip.fps;
         frame = start - 1;
-        Advance();
+        plays++;
     }
+    int plays;
 
     public void Stop() { playing = false; }
 
@@ -94,9 +96,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
     void Advance()
     {
         var clip = current;
+        int play = plays;
         int target = (int)(clock * clip.fps + 1e-4f);
         int count = clip.frames.Length;
-        while (playing && clip == current && frame < target)
+        while (playing && play == plays && frame < target)
         {
             frame++;
             if (frame >= count)
