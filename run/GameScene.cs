@@ -28,6 +28,7 @@ public static partial class Scenes
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 20, 0);
+        cam.cullingMask = ~(1 << UILayer);
         var uiCam = Make<Camera>("UI Camera");
         uiCam.cullingMask = 1 << UILayer;
 
@@ -68,7 +69,8 @@ public static partial class Scenes
         {
             var part = Obj(n, stick.transform);
             part.layer = UILayer;
-            Add<SphereCollider>(part);
+            part.transform.position = new Vector3(n[0] == 'R' ? 3 : -3, -2, 0);
+            Add<SphereCollider>(part).radius = n.EndsWith("BG") ? 1f : 0.3f;
             typeof(Dir4JoyStick).GetField(n).SetValue(stick, part);
         }
         Fill(stick);

@@ -41,6 +41,14 @@ namespace Game.Tests
 
         public string Show() { return Do("show"); }
 
+        /// <summary>From the world map: chapter, stage tile (from 0), start; then the notice closed and Ready, Go.</summary>
+        public string Stage(int chapter, int tile, params string[] before)
+        {
+            return Do("click Chapter_" + chapter + " SetPuzzle", "click ChapterPuzz_" + tile + " SetChoice", "click WorldMapController PuzzleChake")
+                + Do(before)
+                + Do("click WorldMapController SetGameStart", "wait 2", "click PopUpOnOff OffNoticePopup", "wait 3.2");
+        }
+
         public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
         public static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
         public static bool Active(string name) { return GameObject.Find(name) != null; }
