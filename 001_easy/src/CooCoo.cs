@@ -192,7 +192,7 @@ public class CooCoo : MonoBehaviour {
             {
                 // The step is Speed × DownSpeed, so a stun (DownSpeed 0) halts movement even in
                 // this coroutine.
-                transform.localPosition = Vector3.MoveTowards(transform.position, NextPos, Speed * DownSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, NextPos, Speed * DownSpeed * Time.deltaTime);
             }
             yield return new WaitForSeconds(0);
         }

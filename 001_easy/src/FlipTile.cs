@@ -271,7 +271,7 @@ public class FlipTile : MonoBehaviour {
 				}
 			}
 			
-			if( FS != FlipState.BossTile){
+			if( FS != FlipState.BossTile && !TripleFlag){
 				if(other.gameObject.CompareTag("CooCoo")){//쿠쿠 와 충돌하면
 					TChangeBossTile();
 				}

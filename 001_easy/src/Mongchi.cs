@@ -385,16 +385,19 @@ public class Mongchi : MonoBehaviour
         int _1 = (int)(pos.x + 6f);
         int _2 = (int)(pos.z + 6f);
         // Tries random directions until a neighbour one step closer to the start is found;
-        // LoadSetting returns false on success.
+        // LoadSetting returns false on success. Once all four have failed (a tile was removed
+        // from the board), the search starts over.
+        int tried = 0;
         do
         {
-            if (tempNextLoadArr == null)
+            if (tempNextLoadArr == null || tried == 15)
             {
                 ReSet();
                 return;
             }
 
             int random = Random.Range(0, 4);
+            tried |= 1 << random;
             switch (random)
             {
                 case 0:
