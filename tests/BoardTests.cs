@@ -103,7 +103,9 @@ namespace Game.Tests
                 if (i == 40) Assert.Single(shots);
             }
             Assert.Equal(2, shots.Count);
-            play.Do("key W 0.1", "key W 0.1", "wait 6");
+            play.Do("key W 0.1", "wait 0.3", "key W 0.1", "wait 0.3");
+            Assert.Equal(1f, Player.z);
+            play.Do("wait 10");
             Assert.True(Play.Active("FailPopup"));
         }
 
