@@ -51,8 +51,9 @@ public static partial class Scenes
         gc.ClockUI.SetActive(true);
         gc.ReadyText.name = "ReadyText";
 
-        // The player, "5_Player" as the teleport tiles expect, on the board like the tiles.
-        var player = Make<PlayerController>("5_Player", map.transform);
+        // The player, "5_Player" as the teleport tiles expect; it walks in world space, off the map,
+        // towards the tiles' world positions.
+        var player = Make<PlayerController>("5_Player");
         player.tag = "Player";
         Add<Rigidbody>(player.gameObject);
         player.PlayerBC = Add<BoxCollider>(player.gameObject);
@@ -89,14 +90,25 @@ public static partial class Scenes
         var item = Make<Item>("ItemController");
         Add<UIPlayTween>(item.gameObject);
         item.Map = map;
+        item.UITextureSprite = Make<UISprite>("ItemBanner", item.transform).gameObject;
         item.TJ = stick;
         item.KeepItem = new[] { Keep("Banana"), Keep("Hold") };
+        item.SpeedUP = 2f;
+        item.SpeedDown = 2f;
+        item.SlowTime = 5f;
+        item.HideTime = 5f;
+        item.DpadTime = 5f;
+        item.HoldTime = 3f;
+        item.KeepTime = 3f; // the stage file's values replace these four when its items are on
+        item.InItemTime = 3f;
+        item.OutItemTime = 10f;
+        item.Buffprobable = 70f;
         Fill(item, null, ("ItemGetEffect", 1), ("ItemKBEffect", 1), ("BuffItems", 0), ("DeBuffItems", 0));
         var cash = Make<CashItem>("3_ItemController");
         Fill(cash);
         for (int i = 0; i < 3; i++)
         {
-            var slot = Make<GetCashItem>("CashItemSlot_" + i);
+            var slot = Add<GetCashItem>(gc.CashItemSlot[i].gameObject);
             slot.My = gc.CashItemSlot[i];
         }
 

@@ -86,8 +86,9 @@ public class CashItem : MonoBehaviour {
 
     public void BeArousedCashItem(string itemname)
     {
-        // Any cash item use, including an unknown name, marks this mission slot done.
-        StaticUIInfor.InGameDWMission[5] = true;
+        // A used item marks this mission slot done; an empty slot ("Alpha") uses nothing.
+        if (itemname != "Alpha")
+            StaticUIInfor.InGameDWMission[5] = true;
         
         switch (itemname)
         {

@@ -571,15 +571,15 @@ public class Dir4JoyStick : MonoBehaviour
     public void SetMapRotation()
     {
         string temp = RIGHT;
-        string tempM = RMove;
+        string tempM = RMove, tempB = BMove, tempL = LMove;
         RIGHT = UP;
         RMove = FMove;
         UP = LEFT;
         BMove = tempM;
         LEFT = DOWN;
-        LMove = BMove;
+        LMove = tempB;
         DOWN = temp;
-        FMove = LMove; 
+        FMove = tempL;
     }
 
     /// <summary>
