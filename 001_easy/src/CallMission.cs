@@ -26,7 +26,7 @@ public class CallMission : MonoBehaviour {
 				// Advances only after a successful reward and only when a next entry exists. With
 				// a list count of 3, index 2 is the last one and is not advanced.
 				if (AchiIndex + 1 < MSC.GetListCount(MissionNum)) {
-					MSC.AchiMissionUpDate(MissionNum, AchiIndex + 1);
+					MSC.AchiMissionUpDate(MyIndex, MissionNum, AchiIndex + 1);
 				}
 			}
 		}

@@ -230,6 +230,16 @@ public class MissionController : MonoBehaviour
 		}
 	}
 	
+	// The same on a given bar slot: the bar whose reward was claimed moves to the next tier.
+	public bool AchiMissionUpDate(int slot, int i, int j)
+	{
+		int bar = LabelCount;
+		LabelCount = slot;
+		bool result = AchiMissionUpDate(i, j);
+		LabelCount = bar;
+		return result;
+	}
+
 	//MissionUpDate(int, int) = (MissionNumber, MissionIndex);
 	public bool AchiMissionUpDate(int i, int j)
 	{
@@ -413,11 +423,9 @@ public class MissionController : MonoBehaviour
 			WMC.LifeAdd(life);
 			SetReward(i);
 			
-			// Above 1 the pending counter drops by one. Otherwise the icon is hidden and the
-			// counter is left as it is.
-			if(StaticUIInfor.MissionClearInt > 1)
-				{StaticUIInfor.MissionClearInt--;}
-			else{	MissionClearIcon.SetActive(false);	}
+			// The pending counter drops by one; the icon is hidden once nothing is left to claim.
+			if(--StaticUIInfor.MissionClearInt <= 0)
+				{StaticUIInfor.MissionClearInt = 0;	MissionClearIcon.SetActive(false);	}
 		}
 	}
 	
@@ -432,9 +440,8 @@ public class MissionController : MonoBehaviour
 			WMC.LifeAdd(life);
 			SetReward(i);
 			
-			if(StaticUIInfor.MissionClearInt > 1)
-				{StaticUIInfor.MissionClearInt--;}
-			else{	MissionClearIcon.SetActive(false);	}
+			if(--StaticUIInfor.MissionClearInt <= 0)
+				{StaticUIInfor.MissionClearInt = 0;	MissionClearIcon.SetActive(false);	}
 			
 			return true;
 		}

@@ -108,6 +108,7 @@ public class WorldMapController : MonoBehaviour {
         }
 
 
+        GPGSManager.Instance.LogIn();
         MSC.SetMission();
 
         // 쿠폰정보 불러오기

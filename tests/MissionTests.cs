@@ -1,0 +1,117 @@
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Issue: missions and achievements (day/week missions in DayWeekMissionInfor order, achievement groups by tier).
+    public class MissionTests
+    {
+        static Play WithSave(params (string element, string value)[] values)
+        {
+            var play = new Play();
+            play.Do("click WorldMapController OnApplicationPause true");
+            foreach (var v in values) play.EditSave(v.element, _ => v.value);
+            return play.Restart();
+        }
+
+        static string Name(int bar) { return Play.Label("MissionName_" + bar); }
+        static string Button(int bar) { return StaticUIInfor.MSC.RewardButton[bar].spriteName; }
+
+        [Fact]
+        public void PlayingCountsTowardTheMissionsAndLightsTheIcon()
+        {
+            var play = WithSave(("DWMission_0/MissionCount", "2"));
+            Assert.False(Play.Active("MissionClearIcon"));
+            play.Stage(0, 0);
+            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2");
+            Assert.True(Play.Active("MissionClearIcon"));
+            Assert.Equal(1, StaticUIInfor.MissionClearInt);
+            play.Do("click PopUpOnOff OnMissionPopUp");
+            Assert.Equal("Gameplay 3 times\n[3/3]", Name(0));
+            Assert.Equal("lose 3 times\n[1/3]", Name(4));
+            Assert.Equal("RewardButton", Button(0));
+        }
+
+        [Fact]
+        public void DayAndWeekMissionsResetAfterTheirTime()
+        {
+            var play = WithSave(("DWMission_0/MissionCount", "2"), ("DWMission_6/MissionCount", "20"));
+            play.Do("click PopUpOnOff OnMissionPopUp");
+            Assert.Equal("Gameplay 3 times\n[2/3]", Name(0));
+            play.Do("click WorldMapController OnApplicationPause true");
+            play.EditSave("Year", y => (int.Parse(y) - 1).ToString());
+            play = play.Restart();
+            play.Do("click PopUpOnOff OnMissionPopUp");
+            Assert.Equal("Gameplay 3 times\n[0/3]", Name(0));
+            play.Do("click MissionController SetWeekMission");
+            Assert.Equal("Play 50 times\n[0/50]", Name(0));
+            Assert.Equal("Attend 7 times\n[1/7]", Name(4));
+        }
+
+        [Fact]
+        public void ThePopupShowsEachTab()
+        {
+            var play = new Play();
+            play.Do("click PopUpOnOff OnMissionPopUp");
+            Assert.Equal("TapChoice", StaticUIInfor.MSC.Tap[0].spriteName);
+            Assert.Equal("x1", Play.Label("MissionCount_0"));
+            Assert.Equal("IngButton", Button(0));
+            play.Do("click MissionController SetAchiMission");
+            Assert.Equal("TapChoice", StaticUIInfor.MSC.Tap[2].spriteName);
+            Assert.Equal("Play 100 times\n[0/100]", Name(0));
+            Assert.Equal("Obtain Kobe\n[0/1]", Name(3));
+        }
+
+        [Fact]
+        public void ClaimingADayRewardPaysItsLivesOnceAndClearsTheIcon()
+        {
+            var play = WithSave(("DWMission_0/MissionCount", "3"), ("DWMission_0/MissionFlag", "True"),
+                ("DWMission_1/MissionCount", "5"), ("DWMission_1/MissionFlag", "True"));
+            Assert.Equal(2, StaticUIInfor.MissionClearInt);
+            play.Do("click PopUpOnOff OnMissionPopUp", "click RewardButton_0 RewardLife", "click RewardButton_0 RewardLife");
+            Assert.Equal(11, StaticUIInfor.WMC.GetLifeCount());
+            Assert.Equal("ComButton", Button(0));
+            Assert.True(Play.Active("MissionClearIcon"));
+            play.Do("click RewardButton_1 RewardLife");
+            Assert.False(Play.Active("MissionClearIcon"));
+            Assert.Equal(0, StaticUIInfor.MissionClearInt);
+        }
+
+        [Fact]
+        public void AnAchievementTierIsReportedToPlayGamesAndClaimedOnItsBar()
+        {
+            PlayGamesPlatform.Instance.Progress.Clear();
+            var play = WithSave(("AchiMission_0/Tier_0/MissionCount", "99"));
+            play.Stage(0, 0);
+            Assert.Equal(100.0, PlayGamesPlatform.Instance.Progress["ACHIEVEMENT_ID_GAMEPLAY100"]);
+            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff SetOKButton");
+            play.Do("click PopUpOnOff OnMissionPopUp", "click MissionController SetAchiMission");
+            Assert.Equal("RewardButton", Button(0));
+            play.Do("click RewardButton_0 RewardLife");
+            Assert.Equal(13, StaticUIInfor.WMC.GetLifeCount());
+            Assert.Equal("Play 200 times\n[100/200]", Name(0));
+            Assert.Equal("IngButton", Button(0));
+        }
+
+        [Fact]
+        public void TheAchievementsButtonShowsThem()
+        {
+            var play = new Play();
+            int shown = PlayGamesPlatform.Instance.AchievementsShown;
+            play.Do("click WorldMapController GoogleAchivement");
+            Assert.Equal(shown + 1, PlayGamesPlatform.Instance.AchievementsShown);
+        }
+
+        [Fact]
+        public void TheReviewPromptAfterTenPlaysOffersLives()
+        {
+            var play = WithSave(("AchiMission_0/Tier_0/MissionCount", "10"));
+            Assert.Equal("Review in GooglePlay,\nFree 10 Seeds.", Play.Label("ThreeLB"));
+            play.Do("click PopUpOnOff SetFirstButton");
+            Assert.Equal(20, StaticUIInfor.WMC.GetLifeCount());
+            Assert.Contains(Application.OpenedURLs, u => u.Contains("play.google.com"));
+            Assert.DoesNotContain("ThreeButtonPopup", play.Restart().Show());
+        }
+    }
+}
