@@ -57,7 +57,11 @@ public static class Host
                 Engine.Step();
                 break;
             case "input":
-                Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : "";
+                GameObject target = Find(words[1]);
+                string text = words.Length > 2 ? words[2] : "";
+                UIScrollBar bar = target.GetComponent<UIScrollBar>();
+                if (bar != null) bar.value = float.Parse(text, CultureInfo.InvariantCulture); // a slider dragged to the value
+                else target.GetComponent<UIInput>().value = text;
                 Engine.Step();
                 break;
             case "gui":
