@@ -23,6 +23,8 @@ public static partial class Scenes
         var tjm = Make<TapJoyManager>("TapJoyManager");
         tjm.currency = Add<TapJoyGetCurrency>(tjm.gameObject);
         Make<TJDisplayAd>("TJDisplayAd");
+        Make<TJNotice>("TJNotice");
+        Make<TJVideoAD>("TJVideoAD");
         Make<UnityAdsHelper>("UnityAdsHelper");
 
         // The popups and the world UI, children of PopUpOnOff; popups start hidden.

@@ -1215,11 +1215,7 @@ public class PopUpOnOff : MonoBehaviour
 			StaticUIInfor.UAHFlag = false;
 			return true;
 		}
-		else
-		{
-			OnOKPopup("ADError");
-			return false;
-		}
+		return false;
 	}
 
 	/// <summary>
