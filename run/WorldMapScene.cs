@@ -6,6 +6,46 @@ public static partial class Scenes
     /// <summary>The cash items of the start popup, with their prices in lives.</summary>
     public static readonly string[] CashItems = { "item_shoes_gold", "item_power", "item_wing", "item_time", "item_stun", "item_auto" };
 
+    /// <summary>
+    /// A ladder board's tile: its sprite and animator, and the colliders whose relays turn the runner:
+    /// down at the middle, right or left when it leaves the upper part, the stop at an arrival.
+    /// </summary>
+    static GameObject LadderTile
+    {
+        get
+        {
+            if (ladderTile) return ladderTile;
+            using (Engine.PrefabScope())
+            {
+                ladderTile = Obj("LadderTile");
+                var tp = Add<TileParent>(ladderTile);
+                tp.Child = Obj("Child", ladderTile.transform);
+                tp.ChildSprite = Add<tk2dSprite>(tp.Child);
+                tp.AC = Add<AniMatorController>(tp.Child);
+                tp.AC.parent = ladderTile;
+                tp.AC.AnimArr = new tk2dSpriteAnimation[3];
+                tp.Atlas = new tk2dSpriteCollectionData[3];
+                tp.Prefab = new GameObject[0];
+                Way<LadderWayD>("DownCollider", 0f, 0.4f);
+                Way<LadderWayR>("RightCollider", 0.3f, 0.3f);
+                Way<LadderWayL>("LeftCollider", 0.3f, 0.3f);
+                Way<LadderWayEnd>("ArrivalCollider", 0f, 0.4f);
+            }
+            return ladderTile;
+        }
+    }
+    static GameObject ladderTile;
+
+    static void Way<T>(string name, float z, float depth) where T : MonoBehaviour
+    {
+        var go = Obj(name, ladderTile.transform);
+        Add<T>(go);
+        var box = Add<BoxCollider>(go);
+        box.isTrigger = true;
+        box.center = new Vector3(0, 0, z);
+        box.size = new Vector3(0.4f, 1, depth);
+    }
+
     static void WorldMap()
     {
         // Controllers that others read in Awake and Start come first, as the project's script order has them.
@@ -136,11 +176,18 @@ public static partial class Scenes
         // The ladder game: its board loader (off between runs), runner and camera.
         var runner = Make<CharacterMove>("CharacterMove");
         runner.transform.position = new Vector3(-20, 0, 0);
-        var move = Make<CameraMove>("CameraMove");
+        Add<Rigidbody>(runner.gameObject);
+        Trigger(runner.gameObject, 0.1f);
+        var move = Add<CameraMove>(cam.gameObject);
         move.Runner = runner.transform;
         var lc = Make<LadderController>("LadderController");
         lc.Ladder = Make<MapLoad>("MapLoad", null, false);
+        lc.Ladder.TilePrefabs = LadderTile;
+        lc.Ladder.tiles = new MapLoad.dTileClass[0];
+        lc.Ladder.Map = new GameObject[0];
         lc.StartPoint = Obj("LadderStart").transform;
+        lc.StartPoint.position = new Vector3(21, 0, 0.4f); // above the board's first column
+        using (Engine.PrefabScope()) Resources.Register("Prefab/ParentObj", Obj("ParentObj"));
 
         // The first-run tutorial lives on the object that WorldMapController shows or hides.
         var tutorial = Make<WMTutorial>("WMTutorial", null, false);

@@ -17,9 +17,17 @@ public class CharacterMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Vector3.zero stops the runner.
+	/// Vector3.zero stops the runner. A turn puts it back on the ladder's line across its new way.
 	/// </summary>
 	public void Move(Vector3 direction) {
+		Vector3 pos = transform.position;
+		if (direction.x != 0) {
+			pos.z = Mathf.Round(pos.z);
+		}
+		if (direction.z != 0) {
+			pos.x = Mathf.Round(pos.x);
+		}
+		transform.position = pos;
 		Direction = direction;
 	}
 }

@@ -67,12 +67,12 @@ public class MapLoad : MonoBehaviour {
 	  // Height comes from width at 16:9 with integer division, e.g. width 1280 gives 1280/16*9 =
 	  // 720, width 1000 gives 62*9 = 558.
 	  Screen.SetResolution(Screen.width,Screen.width/16*9,true);
-		// Four chapters share one theme: chapters 0-3 give theme 0, chapters 4-7 give theme 1.
-		theme = StaticChapterInfor.ChapterIndex/4;
 	  BGMManager.Instance.Stop();
 	}
 	  void OnEnable()
 	{
+		// Four chapters share one theme: chapters 0-3 give theme 0, chapters 4-7 give theme 1.
+		theme = StaticChapterInfor.ChapterIndex/4;
 	  // SetParent must run first, because Find looks up the clone it just spawned by Unity's
 	  // "(Clone)" name.
 	  SetParent();
@@ -322,6 +322,7 @@ public class MapLoad : MonoBehaviour {
 		temp.AddComponent("TeleportTile");
 		temp.AddComponent("Navi");
 		temp.tag = "TeleportTile";
+		temp.transform.parent = _Temp.transform;
 		temp.transform.localPosition = v_pos[i];
 		
 		temp.GetComponent<TeleportTile>().SetStart(theme,v_link_pos[i],s_MoveVector[i]);
@@ -354,7 +355,9 @@ public class MapLoad : MonoBehaviour {
 		temp.AddComponent("MovingWalkTile");
 		temp.AddComponent("Navi");
 		temp.tag = "MovingWalkTile";
+		temp.transform.parent = _Temp.transform;
 		temp.transform.localPosition = v_pos[i];
+		temp.GetComponent<MovingWalkTile>().SetStart(theme,s_MoveVector[i],null,f_MoveSpeed[i],0f);
 	  }
 	  
 	}
@@ -380,6 +383,7 @@ public class MapLoad : MonoBehaviour {
 		
 		temp.AddComponent("BrokenTile");
 		temp.AddComponent("Navi");
+		temp.transform.parent = _Temp.transform;
 		temp.transform.localPosition = v_pos[i];
 		temp.GetComponent<BrokenTile>().SetStart(theme,s_sprite[i],li_x,li_y);
 		
