@@ -1,5 +1,6 @@
 // The host's part: scenes 3_LoadGame and 4_Tutorial, built as their scene files would hold them:
 // the 13x13 board, the player, the controllers and the prefabs that LoadGame spawns.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -124,6 +125,23 @@ public static partial class Scenes
         loader.PFA.Player = new GameObject[0];
         Fill(gc);
         Fill(ui);
+    }
+
+    /// <summary>The tutorial stage: the game scene with InTutorial's tips over it.</summary>
+    static void Tutorial()
+    {
+        Game();
+        var tutorial = Make<InTutorial>("InTutorial");
+        tutorial.UI = StaticUIInfor.UI ?? Object.FindObjectOfType<PopUpOnOff>();
+        tutorial.TJ = Object.FindObjectOfType<Dir4JoyStick>();
+        tutorial.joystickCol = tutorial.TJ.RJSBG.GetComponent<SphereCollider>();
+        tutorial.Player = GameObject.Find("5_Player");
+        Fill(tutorial, null, ("mpatile", 0));
+        tutorial.TipLabel.transform.SetParent(tutorial.tip.transform, false);
+        tutorial.tipRLabel.transform.SetParent(tutorial.tipR.transform, false);
+        tutorial.TipLabel5.transform.SetParent(tutorial.Tip5Obj.transform, false);
+        var tc = Object.FindObjectOfType<TileController>();
+        tutorial.mpatile = tc.tiles.SelectMany(t => t.tile).ToArray();
     }
 
     // ---- the board's pieces ----

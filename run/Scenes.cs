@@ -21,6 +21,7 @@ public static partial class Scenes
         {
             case "2_WorldMap": WorldMap(); break;
             case "3_LoadGame": Game(); break;
+            case "4_Tutorial": Tutorial(); break;
             default:
                 if (!Editors.Contains(name)) throw new ArgumentException("no scene named " + name);
                 Make(name, name); // an editor window: the one script that draws it

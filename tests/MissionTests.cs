@@ -24,7 +24,7 @@ namespace Game.Tests
             var play = WithSave(("DWMission_0/MissionCount", "2"));
             Assert.False(Play.Active("MissionClearIcon"));
             play.Stage(0, 0);
-            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2");
+            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff OffYesNoPopup"); // a possible ad offer
             Assert.True(Play.Active("MissionClearIcon"));
             Assert.Equal(1, StaticUIInfor.MissionClearInt);
             play.Do("click PopUpOnOff OnMissionPopUp");
@@ -85,7 +85,7 @@ namespace Game.Tests
             var play = WithSave(("AchiMission_0/Tier_0/MissionCount", "99"));
             play.Stage(0, 0);
             Assert.Equal(100.0, PlayGamesPlatform.Instance.Progress["ACHIEVEMENT_ID_GAMEPLAY100"]);
-            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff SetOKButton");
+            play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff OffYesNoPopup"); // a possible ad offer
             play.Do("click PopUpOnOff OnMissionPopUp", "click MissionController SetAchiMission");
             Assert.Equal("RewardButton", Button(0));
             play.Do("click RewardButton_0 RewardLife");

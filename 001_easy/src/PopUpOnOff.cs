@@ -893,10 +893,10 @@ public class PopUpOnOff : MonoBehaviour
 	/// </summary>
 	public void OffAdvicePopUp()
 	{
-		OnEnvironmentPopUp();
 		AdvicePopUp.SetActive(false);
 		SetPopupCount(false);
 		SetOnlyPopUpOnFlag(12, false);
+		OnEnvironmentPopUp();
 	}
 
 	/// <summary>
