@@ -116,13 +116,7 @@ public static partial class Scenes
         var loader = Make<LoadGame>("LoadGame");
         loader.Map = map;
         loader.Player = player.gameObject;
-        loader.PFA = Make<PrefabArr>("PrefabArr");
-        loader.PFA.Enony_Normal = new[] { Enemy<Tachi>("Tachi"), Enemy<Mongchi>("Mongchi"), gc.PoolingPrefab, Enemy<Turtle>("Turtle"), Enemy<Mole>("Mole") };
-        loader.PFA.Enony_Boss = new[] { Enemy<CooCoo>("CooCoo") };
-        loader.PFA.BuffKind = new[] { Pickup("SpeedUPItem"), Pickup("SlowItem"), Pickup("HideItem"), Pickup("BananaItem") };
-        loader.PFA.DeBuffKind = new[] { Pickup("DpadReversalItem"), Pickup("TileMixItem"), Pickup("MapRotationItem"), Pickup("HoldItem"), Pickup("SpeedDownItem"), Pickup("TileReversal") };
-        loader.PFA.Trap = new GameObject[0];
-        loader.PFA.Player = new GameObject[0];
+        loader.PFA = Prefabs(Make<PrefabArr>("PrefabArr"), gc.PoolingPrefab);
         Fill(gc);
         Fill(ui);
     }
@@ -142,6 +136,18 @@ public static partial class Scenes
         tutorial.TipLabel5.transform.SetParent(tutorial.Tip5Obj.transform, false);
         var tc = Object.FindObjectOfType<TileController>();
         tutorial.mpatile = tc.tiles.SelectMany(t => t.tile).ToArray();
+    }
+
+    /// <summary>The enemy and pickup prefabs, in the order the loaders index them.</summary>
+    static PrefabArr Prefabs(PrefabArr pfa, GameObject pooling)
+    {
+        pfa.Enony_Normal = new[] { Enemy<Tachi>("Tachi"), Enemy<Mongchi>("Mongchi"), pooling, Enemy<Turtle>("Turtle"), Enemy<Mole>("Mole") };
+        pfa.Enony_Boss = new[] { Enemy<CooCoo>("CooCoo") };
+        pfa.BuffKind = new[] { Pickup("SpeedUPItem"), Pickup("SlowItem"), Pickup("HideItem"), Pickup("BananaItem") };
+        pfa.DeBuffKind = new[] { Pickup("DpadReversalItem"), Pickup("TileMixItem"), Pickup("MapRotationItem"), Pickup("HoldItem"), Pickup("SpeedDownItem"), Pickup("TileReversal") };
+        pfa.Trap = new GameObject[0];
+        pfa.Player = new GameObject[0];
+        return pfa;
     }
 
     // ---- the board's pieces ----

@@ -22,6 +22,8 @@ public static partial class Scenes
             case "2_WorldMap": WorldMap(); break;
             case "3_LoadGame": Game(); break;
             case "4_Tutorial": Tutorial(); break;
+            case "StageEditor": StageEditor(); break;
+            case "LadderEditor": LadderEditor(); break;
             default:
                 if (!Editors.Contains(name)) throw new ArgumentException("no scene named " + name);
                 Make(name, name); // an editor window: the one script that draws it

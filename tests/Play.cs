@@ -17,18 +17,36 @@ namespace Game.Tests
         public readonly List<string> Lines = new List<string>();
         public readonly string SaveFolder;
 
-        public Play(string scene = "2_WorldMap", string saveFolder = null)
+        static readonly string ShippedData = Application.dataPath;
+        public readonly string DataFolder;
+
+        public Play(string scene = "2_WorldMap", string saveFolder = null, string dataFolder = null)
         {
             SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "easy-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(SaveFolder);
             Application.persistentDataPath = SaveFolder;
+            DataFolder = dataFolder ?? ShippedData;
+            Application.dataPath = DataFolder;
             ResetStatics();
             Host.Print = Lines.Add;
             Host.Start(scene);
         }
 
         /// <summary>Starts the game again on the same save, as a player reopening it.</summary>
-        public Play Restart(string scene = "2_WorldMap") { return new Play(scene, SaveFolder); }
+        public Play Restart(string scene = "2_WorldMap") { return new Play(scene, SaveFolder, DataFolder); }
+
+        /// <summary>Starts on a copy of the data, for the editors to write into.</summary>
+        public static Play OnDataCopy(string scene)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "easy-data-" + Guid.NewGuid().ToString("N"));
+            foreach (string file in Directory.GetFiles(Path.Combine(ShippedData, "Resources"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(folder, Path.GetRelativePath(ShippedData, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            return new Play(scene, null, folder);
+        }
 
         /// <summary>Runs command lines; returns what they printed.</summary>
         public string Do(params string[] commands)

@@ -315,10 +315,10 @@ public class LadderMapReset : MonoBehaviour {
 			MS.tile = TileType.Teleport;
 			MS.GetIMG ().sprite = ChackTag (sprite [i]);
 
-			// Board coordinates are shifted by 6 to index TC.tiles. For example, x = -6 gives
-			// index 0 and x = 0 gives index 6.
-			int x = (int)(linkPos [i].x + 6);
-			int z = (int)(linkPos [i].z + 6);
+			// Board coordinates are shifted by half the ladder grid to index TC.tiles, as
+			// MapSetting registers its cell. For example, x = -4 gives index 0 on 9 columns.
+			int x = (int)(linkPos [i].x + TC.tiles.Length / 2);
+			int z = (int)(linkPos [i].z + TC.tiles [0].tile.Length / 2);
 
 			MS.SetLink (TC.tiles [x].tile [z]);
 		}
@@ -427,6 +427,7 @@ public class LadderMapReset : MonoBehaviour {
 
 			MS.MT = MapType.Tile;
 			MS.tile = TileType.LadderTile;
+			MS.GetIMG ().sprite = ChackTag (sprite [i]);
 
 			MS.LadderEnum = LadderTile (LadderType [i]);
 		}
@@ -477,9 +478,9 @@ public class LadderMapReset : MonoBehaviour {
 
 			MS.FV = GetFourVecter (cannonState [i]);
 
-			// Same +6 shift from board coordinates to TC.tiles indices.
-			int x = (int)(tilePos [i].x + 6);
-			int z = (int)(tilePos [i].z + 6);
+			// The same shift, from the linked cell's coordinates.
+			int x = (int)(linkPos [i].x + TC.tiles.Length / 2);
+			int z = (int)(linkPos [i].z + TC.tiles [0].tile.Length / 2);
 
 			MS.SetLink (TC.tiles [x].tile [z]);
 		}

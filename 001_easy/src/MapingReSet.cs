@@ -1200,6 +1200,12 @@ public class MapingReSet : MonoBehaviour
         // BuffProbable defaults to 70 when it is missing.
         Debug.Log("Buffprobable == -100f"); IC.Buffprobable = 70;
       }
+      //KeepTime
+      IC.KeepTime = GetfloatAttribute(xmldoc, Node, "KeepTime");
+      if (IC.KeepTime == -100f)
+      {
+        Debug.Log("KeepTime == -100f"); IC.KeepTime = 3;
+      }
       //Attributa Changed
       IC.SetInItemTime();
 
@@ -1477,8 +1483,7 @@ public class MapingReSet : MonoBehaviour
       Debug.Log("WarkingTime == null");
     }
 
-    // Only Load_0 is read, so one turtle spawns however many State entries are listed.
-    for (int i = 0; i < 1; i++)
+    for (int i = 0; i < _state.Length; i++)
     {
       Vector3[] Load;
       string node_sub = Node + "/Load_" + i;

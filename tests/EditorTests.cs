@@ -1,0 +1,94 @@
+using System.IO;
+using System.Linq;
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Issue: the stage editor and the ladder editor, writing into a copy of the data.
+    public class EditorTests
+    {
+        static string Stage(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataFolder, "Resources", name + ".xml")); }
+
+        [Fact]
+        public void AStageIsSavedReadBackAndSavedTheSame()
+        {
+            var play = Play.OnDataCopy("StageEditor");
+            string shipped = Stage(play, "Xml/0/11");
+            play.Do("field 0 0/11", "gui RESET", "wait 0.1", "gui Save");
+            string first = Stage(play, "Xml/0/11");
+            Assert.NotEqual(shipped, first);
+            var doc = new XmlDocument();
+            doc.LoadXml(first);
+            Assert.Equal(2, doc.SelectNodes("/FlipFlip/Turtle/Turtle_Attribute/State").Count);
+            Assert.Equal("Forward", doc.SelectSingleNode("/FlipFlip/Tachi/Tachi_Attribute/State").InnerText);
+
+            play.Do("scene StageEditor", "wait 0.1", "field 0 0/11", "gui RESET", "wait 0.1", "gui Save");
+            Assert.Equal(first, Stage(play, "Xml/0/11"));
+        }
+
+        [Fact]
+        public void HideTrapsAndItemKeepTimeSurviveTheEditor()
+        {
+            var play = Play.OnDataCopy("StageEditor");
+            play.Do("field 0 0/15", "gui RESET", "wait 0.1", "gui Save", "scene StageEditor", "wait 0.1", "field 0 0/9", "gui RESET", "wait 0.1", "gui Save");
+            var doc = new XmlDocument();
+            doc.LoadXml(Stage(play, "Xml/0/15"));
+            Assert.Equal("1", doc.SelectSingleNode("/FlipFlip/Tiles/Trap/Hide/ThisPos/PosX").InnerText);
+            Assert.Empty(doc.SelectNodes("/FlipFlip/Tiles/Trap/Thorn/ThisPos").Cast<XmlNode>());
+            doc.LoadXml(Stage(play, "Xml/0/9"));
+            Assert.Equal("30", doc.SelectSingleNode("/FlipFlip/ItemController/Attribute/KeepTime").InnerText);
+        }
+
+        [Fact]
+        public void ASavedStagePlays()
+        {
+            var play = Play.OnDataCopy("StageEditor");
+            play.Do("field 0 0/1", "gui RESET", "wait 0.1", "gui Save");
+            play = play.Restart();
+            play.Stage(0, 0);
+            play.Do("press Button", "key D 0.8", "release Button", "wait 2");
+            Assert.True(Play.Active("ClearPopup"));
+        }
+
+        [Fact]
+        public void ALadderBoardIsSavedReadBackTheSameAndPlays()
+        {
+            var play = Play.OnDataCopy("LadderEditor");
+            play.Do("field 0 3", "gui RESET", "wait 0.1");
+            for (int n = 1; n <= 20; n++) play.Do("field 0 " + n, "gui Save");
+            string first = Stage(play, "LadderXml/3");
+            var doc = new XmlDocument();
+            doc.LoadXml(first);
+            Assert.Equal(76, doc.SelectNodes("/FlipFlip/Tiles/Tile/LadderGame/ThisPos").Count);
+            Assert.StartsWith("Tile_Normal_", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/LadderGame/Sprite").InnerText);
+
+            play.Do("scene LadderEditor", "wait 0.1", "field 0 3", "gui RESET", "wait 0.1", "gui Save");
+            Assert.Equal(first, Stage(play, "LadderXml/3"));
+
+            play = play.Restart();
+            play.Do("click PopUpOnOff OnIndemnificationPopUp", "wait 17");
+            Assert.True(StaticUIInfor.WMC.GetLifeCount() >= 10);
+            Assert.False(StaticUIInfor.UC.GetLadderflag());
+        }
+
+        [Fact]
+        public void ALadderCannonLinksToItsTarget()
+        {
+            var play = Play.OnDataCopy("LadderEditor");
+            string pos(int x, int z, string tag = "ThisPos") { return "<" + tag + "><PosX>" + x + "</PosX><PosY>0</PosY><PosZ>" + z + "</PosZ></" + tag + ">"; }
+            File.WriteAllText(Path.Combine(play.DataFolder, "Resources", "LadderXml", "cannon.xml"),
+                "<FlipFlip><Tiles><Tile><NTSprite><StartTileSprite1>Tile_Normal_0</StartTileSprite1><StartTileSprite2>Tile_Normal_1</StartTileSprite2></NTSprite>"
+                + "<Teleport>" + pos(-4, 9) + pos(4, 9, "LinkPos") + "<Sprite>Tile_Special_Teleport</Sprite></Teleport></Tile>"
+                + "<Trap><Cannon>" + pos(-4, -10) + pos(4, -10, "LinkPos") + "<Sprite>Trap_Damage_Cannon</Sprite><BulletSpeed>3</BulletSpeed><ShotTime>2</ShotTime><CannonState>Right</CannonState></Cannon></Trap></Tiles></FlipFlip>");
+            play.Do("field 0 cannon", "gui RESET", "wait 0.1", "gui Save");
+            var doc = new XmlDocument();
+            doc.LoadXml(Stage(play, "LadderXml/cannon"));
+            Assert.Equal("4", doc.SelectSingleNode("/FlipFlip/Tiles/Trap/Cannon/LinkPos/PosX").InnerText);
+            Assert.Equal("-10", doc.SelectSingleNode("/FlipFlip/Tiles/Trap/Cannon/LinkPos/PosZ").InnerText);
+            Assert.Equal("4", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/Teleport/LinkPos/PosX").InnerText);
+            Assert.Equal("9", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/Teleport/LinkPos/PosZ").InnerText);
+        }
+    }
+}
