@@ -52,7 +52,7 @@ namespace TELRIFEN
 				PacketProtocol packet = builder.GetPacketData();
 				if (ReportBuilt != null)
 				{
-					ReportBuilt(JsonSerializer.Serialize(packet, new JsonSerializerOptions { IncludeFields = true }));
+					ReportBuilt(JsonSerializer.Serialize(packet, new JsonSerializerOptions { IncludeFields = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
 				}
 			}
 			finally

@@ -83,19 +83,44 @@ namespace UnityEngine
     {
         /// <summary>Where log lines go; the host prints them.</summary>
         public static Action<string> Sink = Console.WriteLine;
-        static void Write(string text, LogType type, string stack)
+        static void Write(string text, LogType type, string stack, string where = "")
         {
-            Sink?.Invoke(type == LogType.Log ? text : type + ": " + text);
+            Sink?.Invoke((type == LogType.Log ? text : type + ": " + text) + where);
             Application.RaiseLog(text, stack, type);
         }
-        public static void Log(object message) { Write(message == null ? "Null" : message.ToString(), LogType.Log, Environment.StackTrace); }
-        public static void LogWarning(object message) { Write(message?.ToString(), LogType.Warning, Environment.StackTrace); }
-        public static void LogError(object message) { Write(message?.ToString(), LogType.Error, Environment.StackTrace); }
+        public static void Log(object message) { Write(message == null ? "Null" : message.ToString(), LogType.Log, Trace(Environment.StackTrace)); }
+        public static void LogWarning(object message) { Write(message?.ToString(), LogType.Warning, Trace(Environment.StackTrace)); }
+        public static void LogError(object message) { Write(message?.ToString(), LogType.Error, Trace(Environment.StackTrace)); }
         public static void LogException(Exception e)
         {
-            string stack = e.StackTrace ?? "";
-            string top = stack.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0 && !l.StartsWith("at System."));
-            Write(e.GetType().Name + ": " + e.Message + (top == null ? "" : " (" + top.Trim() + ")"), LogType.Exception, stack);
+            string stack = Trace(e.StackTrace ?? "");
+            string top = stack.Split('\n').FirstOrDefault(l => l.Length > 0 && !l.StartsWith("System."));
+            Write(e.GetType().Name + ": " + e.Message, LogType.Exception, stack, top == null ? "" : " (" + top + ")");
+        }
+
+        /// <summary>The engine's form of a stack trace: "Class:Method(args) (at file:line)", a frame a line.</summary>
+        static string Trace(string dotnet)
+        {
+            var frames = new List<string>();
+            foreach (string raw in dotnet.Split('\n'))
+            {
+                string f = raw.Trim();
+                if (!f.StartsWith("at ")) continue;
+                f = f.Substring(3);
+                string where = "";
+                int at = f.LastIndexOf(" in ");
+                if (at >= 0)
+                {
+                    where = f.Substring(at + 4).Replace(":line ", ":");
+                    f = f.Substring(0, at);
+                }
+                int paren = f.IndexOf('(');
+                int dot = f.LastIndexOf('.', paren < 0 ? f.Length - 1 : paren);
+                if (dot > 0) f = f.Substring(0, dot) + ":" + f.Substring(dot + 1);
+                if (f.StartsWith("UnityEngine.Debug:") || f.StartsWith("System.Environment:")) continue;
+                frames.Add(f + (where == "" ? "" : " (at " + where + ")"));
+            }
+            return string.Join("\n", frames);
         }
     }
 
