@@ -36,6 +36,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TimeAwayCountsWholeDaysAcrossYears()
+        {
+            var play = new Play();
+            TimeReSet trs = StaticUIInfor.TRS;
+            System.DateTime now = System.DateTime.Now, saved = new System.DateTime(2024, 2, 1, now.Hour, now.Minute, 0);
+            trs.SetTime();
+            trs.SetMonth(saved.Year);
+            trs.SetDay(saved.Month);
+            trs.SetHour(saved.Day);
+            trs.SetMinute(saved.Hour);
+            trs.SetSecond(saved.Minute);
+            Assert.Equal((now.Date - saved.Date).Days, trs.GetDay());
+        }
+
+        [Fact]
         public void TheBackKeyClosesTheTopPopupThenAsksBeforeQuitting()
         {
             var play = new Play();

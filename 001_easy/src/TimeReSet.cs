@@ -175,8 +175,9 @@ public class TimeReSet : MonoBehaviour
 				
 				if(tempMonth == 0)
 				{
-					// Wraps from January back to December. tempYear is not changed by the wrap.
+					// Wraps from January back to December of the year before.
 					tempMonth = 12;
+					tempYear--;
 				}
 			}
 			while(gap > 0);
