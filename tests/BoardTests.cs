@@ -83,8 +83,9 @@ namespace Game.Tests
             play.EditSave("Chapter_0/ChapStarCount", _ => "25");
             play = play.Restart();
             play.Stage(0, 15);
-            int boss = Count(FlipState.BossTile);
-            int end = Count(FlipState.EndTile);
+            // The map turned first: CooCoo still reaches the turned tiles.
+            Play.Find<Item>().GameMapRotation();
+            int boss = Count(FlipState.BossTile), end = Count(FlipState.EndTile);
             play.Do("wait 10");
             Assert.True(Count(FlipState.EndTile) < end);
             Assert.True(Count(FlipState.BossTile) > boss);

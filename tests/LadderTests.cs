@@ -35,5 +35,25 @@ namespace Game.Tests
             Assert.Equal("Better luck next time.", Play.Label("OKLB"));
             Assert.Null(GameObject.Find("ParentObj(Clone)"));
         }
+
+        [Fact]
+        public void ABoardsSpecialTilesStayOnTheBoardAndItsWalkwayRuns()
+        {
+            var play = Play.OnDataCopy("2_WorldMap");
+            string pos(int x, int z, string tag = "ThisPos") { return "<" + tag + "><PosX>" + x + "</PosX><PosY>0</PosY><PosZ>" + z + "</PosZ></" + tag + ">"; }
+            string board = "<FlipFlip><Tiles><Tile><NTSprite><StartTileSprite1>Tile_Normal_0</StartTileSprite1></NTSprite>"
+                + "<Teleport>" + pos(-4, 9) + pos(4, 9, "LinkPos") + "</Teleport>"
+                + "<MovingWalk>" + pos(-4, 5) + "<MoveSpeed>2</MoveSpeed><MoveVector>Right</MoveVector></MovingWalk>"
+                + "<Broken>" + pos(-4, 3) + "<Sprite>Tile_Special_Broken</Sprite></Broken></Tile></Tiles></FlipFlip>";
+            for (int n = 1; n <= 20; n++)
+                System.IO.File.WriteAllText(System.IO.Path.Combine(play.DataFolder, "Resources", "LadderXml", n + ".xml"), board);
+            play.Do("click PopUpOnOff OnIndemnificationPopUp", "wait 0.5");
+            Transform parent = GameObject.Find("ParentObj(Clone)").transform;
+            Assert.Equal(3, parent.childCount);
+            Assert.Equal(new Vector3(20, 0, -5), GameObject.FindWithTag("MovingWalkTile").transform.position);
+            var walk = GameObject.FindWithTag("MovingWalkTile").GetComponent<MovingWalkTile>();
+            Assert.Equal(FourVecter.Right, typeof(MovingWalkTile).GetField("MoveVector", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(walk));
+            Assert.Equal(2f, (float)typeof(MovingWalkTile).GetField("MoveSpeed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(walk));
+        }
     }
 }

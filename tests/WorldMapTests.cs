@@ -14,6 +14,7 @@ namespace Game.Tests
             var play = new Play();
             string shown = play.Show();
             Assert.Contains("LifeLB: 10/30", shown);
+            Assert.Matches(@"Timer: 0[0-5]:[0-5][0-9]\n", shown);
             Assert.Contains("music: FLIPFLIP_WORLDMAP", shown);
             Assert.Contains("consent: asked", shown);
             Assert.False(File.Exists(play.SavePath));
