@@ -10,7 +10,7 @@ public static partial class Scenes
         sa.Tile_Normal = Named("Tile_Normal_0", "Tile_Normal_1", "Tile_Normal_E0", "Tile_Normal_E1", "Tile_Normal_Boss");
         sa.Tile_Special = Named("Tile_Special_MovingWalk", "Tile_Special_Teleport", "Tile_Special_Broken", "Tile_Special_Slow",
             "Tile_Special_Triple", "Tile_Special_Ground", "Tile_Special_Item");
-        sa.Land_Natural1 = Named("Land_Natural1_Blank", "Land_Natural1_Tree", "Land_Natural1_Tree_A1");
+        sa.Land_Natural1 = Named("Land_Natural1_0", "Land_Natural1_Tree", "Land_Natural1_Tree_A1");
         sa.Land_Natural2 = Named();
         sa.Land_NonNatural1 = Named("Land_NonNatural1_House");
         sa.Land_NonNatural2 = Named();
@@ -38,7 +38,7 @@ public static partial class Scenes
         var tc = Make<TileController>("TileController");
         tc.tiles = new TileController.dTileClass[columns];
         for (int i = 0; i < columns; i++) tc.tiles[i] = new TileController.dTileClass { tile = new GameObject[rows] };
-        Sprite blank = Named("Land_Natural1_Blank")[0];
+        Sprite blank = Named("Land_Natural1_0")[0];
         for (int x = -columns / 2; x <= columns / 2; x++)
             for (int z = -rows / 2; z <= rows / 2; z++)
             {

@@ -9,6 +9,15 @@ namespace Game.Tests
     // Issue: the stage editor and the ladder editor, writing into a copy of the data.
     public class EditorTests
     {
+        /// <summary>A board's ladder tiles as "x,z,type", in order.</summary>
+        static string[] Ladder(XmlDocument board)
+        {
+            var x = board.SelectNodes("//LadderGame/ThisPos/PosX");
+            var z = board.SelectNodes("//LadderGame/ThisPos/PosZ");
+            var type = board.SelectNodes("//LadderGame/LadderType");
+            return Enumerable.Range(0, type.Count).Select(i => x[i].InnerText + "," + z[i].InnerText + "," + type[i].InnerText).OrderBy(t => t).ToArray();
+        }
+
         static string Stage(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataFolder, "Resources", name + ".xml")); }
 
         [Fact]
@@ -56,12 +65,14 @@ namespace Game.Tests
         public void ALadderBoardIsSavedReadBackTheSameAndPlays()
         {
             var play = Play.OnDataCopy("LadderEditor");
+            var shipped = new XmlDocument();
+            shipped.LoadXml(Stage(play, "LadderXml/3"));
             play.Do("field 0 3", "gui RESET", "wait 0.1");
             for (int n = 1; n <= 20; n++) play.Do("field 0 " + n, "gui Save");
             string first = Stage(play, "LadderXml/3");
             var doc = new XmlDocument();
             doc.LoadXml(first);
-            Assert.Equal(76, doc.SelectNodes("/FlipFlip/Tiles/Tile/LadderGame/ThisPos").Count);
+            Assert.Equal(Ladder(shipped), Ladder(doc));
             Assert.StartsWith("Tile_Normal_", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/LadderGame/Sprite").InnerText);
 
             play.Do("scene LadderEditor", "wait 0.1", "field 0 3", "gui RESET", "wait 0.1", "gui Save");
