@@ -112,6 +112,12 @@ public static class Host
         if (!any) Print("no method " + method + " on " + go.name);
     }
 
+    static string Where(GameObject go)
+    {
+        Vector3 p = go.transform.position;
+        return go.name + " (" + p.x.ToString("0.#") + ", " + p.z.ToString("0.#") + ")";
+    }
+
     static void Show()
     {
         if (GUI.Drawn.Count > 0) Print("  window: " + string.Join(" ", GUI.Drawn));
@@ -125,7 +131,15 @@ public static class Host
             Print("  popups: " + string.Join(", ", open));
         }
         GameController gc = StaticGameInfor.GC;
-        if (gc) Print("  game: " + gc.GS + ", time " + gc.GetGameTime().ToString("0.0") + ", flipped " + gc.GetTileCount() + ", presses " + gc.GetButtonCount());
+        if (gc)
+        {
+            Print("  game: " + gc.GS + ", time " + gc.GetGameTime().ToString("0.0") + ", flipped " + gc.GetTileCount() + ", presses " + gc.GetButtonCount());
+            Print("  player: " + Where(StaticGameInfor.Player) + ", speed " + StaticGameInfor.PC.GetSpeed());
+            var board = Engine.Objects.Where(o => o.name.EndsWith("(Clone)") && o.activeInHierarchy).Select(Where);
+            Print("  on the board: " + string.Join(", ", board));
+            BuffList buffs = UnityEngine.Object.FindObjectOfType<BuffList>();
+            if (buffs) Print("  buffs: " + string.Join(", ", buffs.BuffListArr.Where(b => b.rightAnchor.absolute != 0).Select(b => b.spriteName)));
+        }
         if (ui && (ui.ClearPopup.activeSelf || ui.FailPopup.activeSelf)) Print("  result: " + ui.AnimSprite[ui.ClearPopup.activeSelf ? 1 : 0].spriteName);
         Service service = UnityEngine.Object.FindObjectOfType<Service>();
         if (service != null) Print("  consent: " + (service.ServiceObj.activeSelf ? "asked" : "kept") + (service.AlimPopUp.activeSelf ? ", notice shown" : ""));
