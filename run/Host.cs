@@ -135,6 +135,7 @@ public static class Host
         {
             Print("  game: " + gc.GS + ", time " + gc.GetGameTime().ToString("0.0") + ", flipped " + gc.GetTileCount() + ", presses " + gc.GetButtonCount());
             Print("  player: " + Where(StaticGameInfor.Player) + ", speed " + StaticGameInfor.PC.GetSpeed());
+            Print("  tiles: " + string.Join(", ", StaticGameInfor.FlipTileList.GroupBy(t => t.FS).Select(g => g.Count() + " " + g.Key)));
             var board = Engine.Objects.Where(o => o.name.EndsWith("(Clone)") && o.activeInHierarchy).Select(Where);
             Print("  on the board: " + string.Join(", ", board));
             BuffList buffs = UnityEngine.Object.FindObjectOfType<BuffList>();
