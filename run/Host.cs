@@ -148,7 +148,10 @@ public static class Host
         AudioSource music = bgm == null ? null : bgm.GetComponent<AudioSource>();
         if (music != null && music.isPlaying) Print("  music: " + music.clip.name);
         if (Application.loadedLevelName == "2_WorldMap" && StaticUIInfor.WMC)
+        {
             Print("  lives: " + StaticUIInfor.WMC.GetLifeCount() + "/" + StaticUIInfor.UC.GetLifeMax());
+            Print("  settings: music " + BGMManager.Instance.GetVolume() + ", effects " + BGMManager.Instance.GetSound() + ", left hand " + StaticUIInfor.UC.GetLeftieflag());
+        }
         string save = Path.Combine(Application.persistentDataPath, "User.xml");
         Print("  save: " + (File.Exists(save) ? save + " (" + File.GetLastWriteTime(save).ToString("HH:mm:ss") + ")" : "none"));
     }
