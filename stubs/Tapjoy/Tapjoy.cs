@@ -21,7 +21,7 @@ namespace TapjoyUnity
 
         public static void GetCurrencyBalance() { OnGetCurrencyBalanceResponse?.Invoke("seed", balance); }
         public static void SpendCurrency(int amount) { balance = Math.Max(0, balance - amount); }
-        public static void ShowOffers() { OffersShown++; }
+        public static void ShowOffers() { OffersShown++; UnityEngine.Debug.Log("Tapjoy: offerwall shown"); }
     }
 
     public class TJPlacement
@@ -54,6 +54,7 @@ namespace TapjoyUnity
         {
             if (!requested) { OnRequestFailure?.Invoke(this, "no content requested"); return; }
             Shown.Add(name);
+            UnityEngine.Debug.Log("Tapjoy: placement " + name + " shown");
             OnContentShow?.Invoke(this);
         }
     }

@@ -19,6 +19,7 @@ namespace UnityEngine.Advertisements
         public static void Show(ShowOptions options)
         {
             Shown++;
+            Debug.Log("Unity Ads: ad shown, " + NextResult);
             options?.resultCallback?.Invoke(NextResult);
         }
     }
