@@ -150,7 +150,9 @@ public static class Host
         if (Application.loadedLevelName == "2_WorldMap" && StaticUIInfor.WMC)
         {
             Print("  lives: " + StaticUIInfor.WMC.GetLifeCount() + "/" + StaticUIInfor.UC.GetLifeMax());
-            Print("  settings: music " + BGMManager.Instance.GetVolume() + ", effects " + BGMManager.Instance.GetSound() + ", left hand " + StaticUIInfor.UC.GetLeftieflag());
+            Print("  settings: music " + BGMManager.Instance.GetVolume() + ", effects " + BGMManager.Instance.GetSound() + ", left hand " + StaticUIInfor.UC.GetLeftieflag()
+                + "; ladder game offered today: " + StaticUIInfor.UC.GetLadderflag());
+            if (GameObject.Find("ParentObj(Clone)") != null) Print("  ladder runner: " + Where(StaticUIInfor.CRM.gameObject));
         }
         string save = Path.Combine(Application.persistentDataPath, "User.xml");
         Print("  save: " + (File.Exists(save) ? save + " (" + File.GetLastWriteTime(save).ToString("HH:mm:ss") + ")" : "none"));
