@@ -9,18 +9,10 @@ public static partial class Scenes
 
     static void Game()
     {
-        var lb = Make<LablePrint>("LablePrint");
-        var ui = Make<PopUpOnOff>("PopUpOnOff");
-        Fill(ui, ui.transform, ("StarTexture", 3), ("AnimSprite", 4), ("UITweenScale", 0));
+        var (lb, ui) = Popups();
         foreach (var s in ui.AnimSprite) s.transform.SetParent(ui.ClearPopup.transform, false);
-        lb.FailLB = Label("FailLB", ui.FailPopup.transform);
-        lb.NoticeLB = Label("NoticeLB", ui.NoticePopup.transform);
-        lb.OKLB = Label("OKLB", ui.OKPopup.transform);
-        lb.YesNoLB = Label("YesNoLB", ui.YesNoPopup.transform);
-        lb.TipLB = Label("TipLB", ui.Loading.transform);
         lb.MyScoreLB = Label("MyScoreLB", ui.BossPopup.transform);
         lb.AdversaryScoreLB = Label("AdversaryScoreLB", ui.BossPopup.transform);
-        lb.LeftieLB = Label("LeftieLB", ui.EnvironmentPopUp.transform);
         Fill(lb);
         lb.ButtonCountLB.name = "ButtonCountLB";
         Make<TJDisplayAd>("TJDisplayAd");
@@ -170,37 +162,20 @@ public static partial class Scenes
     }
 
     static GameObject bullet, fire;
-    static GameObject Bullet
+    static GameObject Bullet { get { return bullet ? bullet : bullet = Shot<Bullet>("Bullet", 0.3f); } }
+    static GameObject Fire { get { return fire ? fire : fire = Shot<FireTrap>("Fire", 0.8f); } }
+
+    /// <summary>A trap's shot prefab (the cannon's bullet, the flamethrower's fire): it hurts as a "Trap".</summary>
+    static GameObject Shot<T>(string name, float size) where T : MonoBehaviour
     {
-        get
+        using (Engine.PrefabScope())
         {
-            if (bullet) return bullet;
-            using (Engine.PrefabScope())
-            {
-                bullet = Obj("Bullet");
-                bullet.tag = "Trap";
-                Add<Bullet>(bullet);
-                Add<Rigidbody>(bullet);
-                Trigger(bullet, 0.3f);
-            }
-            return bullet;
-        }
-    }
-    static GameObject Fire
-    {
-        get
-        {
-            if (fire) return fire;
-            using (Engine.PrefabScope())
-            {
-                fire = Obj("Fire");
-                fire.tag = "Trap";
-                var trap = Add<FireTrap>(fire);
-                Add<Rigidbody>(fire);
-                Trigger(fire, 0.8f);
-                Fill(trap);
-            }
-            return fire;
+            var go = Obj(name);
+            go.tag = "Trap";
+            Fill(Add<T>(go));
+            Add<Rigidbody>(go);
+            Trigger(go, size);
+            return go;
         }
     }
 

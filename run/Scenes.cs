@@ -104,6 +104,28 @@ public static partial class Scenes
         return c;
     }
 
+    /// <summary>
+    /// LablePrint and PopUpOnOff with its popups (its children, hidden until opened), the settings
+    /// tabs inside the settings popup, and the labels that sit in the dialogs.
+    /// </summary>
+    static (LablePrint, PopUpOnOff) Popups()
+    {
+        var lb = Make<LablePrint>("LablePrint");
+        var ui = Make<PopUpOnOff>("PopUpOnOff");
+        Fill(ui, ui.transform, ("StarTexture", 3), ("AnimSprite", 4), ("UITweenScale", 0));
+        foreach (GameObject tab in new[] { ui.EnvironmentTap, ui.CreditTap, ui.CouponTap })
+            tab.transform.SetParent(ui.EnvironmentPopUp.transform, false);
+        ui.EnvironmentTap.SetActive(true);
+        lb.NoticeLB = Label("NoticeLB", ui.NoticePopup.transform);
+        lb.FailLB = Label("FailLB", ui.FailPopup.transform);
+        lb.LeftieLB = Label("LeftieLB", ui.EnvironmentTap.transform);
+        lb.OKLB = Label("OKLB", ui.OKPopup.transform);
+        lb.YesNoLB = Label("YesNoLB", ui.YesNoPopup.transform);
+        lb.ThreeLB = Label("ThreeLB", ui.ThreeButtonPopup.transform);
+        lb.TipLB = Label("TipLB", ui.Loading.transform);
+        return (lb, ui);
+    }
+
     static UILabel Label(string name, Transform parent, string text = "")
     {
         var l = Make<UILabel>(name, parent);

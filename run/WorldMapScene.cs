@@ -49,8 +49,7 @@ public static partial class Scenes
     static void WorldMap()
     {
         // Controllers that others read in Awake and Start come first, as the project's script order has them.
-        var lb = Make<LablePrint>("LablePrint");
-        var ui = Make<PopUpOnOff>("PopUpOnOff");
+        var (lb, ui) = Popups();
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 10, 0);
@@ -67,14 +66,9 @@ public static partial class Scenes
         Make<TJVideoAD>("TJVideoAD");
         Make<UnityAdsHelper>("UnityAdsHelper");
 
-        // The popups and the world UI, children of PopUpOnOff; popups start hidden.
-        Fill(ui, ui.transform, ("StarTexture", 3), ("AnimSprite", 4), ("UITweenScale", 0));
+        // The world UI, beside the popups.
         ui.WorldMapUI.SetActive(true);
         ui.ChaterIcon.SetActive(true);
-        ui.EnvironmentTap.transform.SetParent(ui.EnvironmentPopUp.transform, false);
-        ui.EnvironmentTap.SetActive(true);
-        ui.CreditTap.transform.SetParent(ui.EnvironmentPopUp.transform, false);
-        ui.CouponTap.transform.SetParent(ui.EnvironmentPopUp.transform, false);
         foreach (var s in ui.StarTexture) s.transform.SetParent(ui.GameStartPopup.transform, false);
 
         // Labels sit in the popups that show them.
@@ -86,14 +80,7 @@ public static partial class Scenes
         lb.ChapStarFillLB = Make<UISprite>("ChapStarFillLB", chapter);
         foreach (string n in new[] { "StageNameLB", "FoodLB", "CharName", "CharAbilityEx", "CharMissionEx", "CharValue", "ItemEx" })
             typeof(LablePrint).GetField(n).SetValue(lb, Label(n, start));
-        lb.NoticeLB = Label("NoticeLB", ui.NoticePopup.transform);
         lb.ShopLifeLB = Label("ShopLifeLB", ui.ShopPopUp.transform);
-        lb.FailLB = Label("FailLB", ui.FailPopup.transform);
-        lb.LeftieLB = Label("LeftieLB", ui.EnvironmentTap.transform);
-        lb.OKLB = Label("OKLB", ui.OKPopup.transform);
-        lb.YesNoLB = Label("YesNoLB", ui.YesNoPopup.transform);
-        lb.ThreeLB = Label("ThreeLB", ui.ThreeButtonPopup.transform);
-        lb.TipLB = Label("TipLB", ui.Loading.transform);
         Fill(lb);
 
         // Chapters: their icons on the map, and the 16 stage tiles of the chapter popup.
