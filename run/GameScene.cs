@@ -150,6 +150,13 @@ public static partial class Scenes
         go.transform.localPosition = local;
         var box = Add<BoxCollider>(go);
         box.isTrigger = true;
+        TileParts(go).Prefab = new[] { Bullet, Fire };
+        return go;
+    }
+
+    /// <summary>What every tile script reads: the sprite child, its animator and a theme's atlas and clips.</summary>
+    static TileParent TileParts(GameObject go)
+    {
         var tp = Add<TileParent>(go);
         tp.Child = Obj("Child", go.transform);
         tp.ChildSprite = Add<tk2dSprite>(tp.Child);
@@ -157,8 +164,7 @@ public static partial class Scenes
         tp.AC.parent = go;
         tp.AC.AnimArr = new tk2dSpriteAnimation[3];
         tp.Atlas = new tk2dSpriteCollectionData[3];
-        tp.Prefab = new[] { Bullet, Fire };
-        return go;
+        return tp;
     }
 
     static GameObject bullet, fire;

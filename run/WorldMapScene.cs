@@ -18,14 +18,7 @@ public static partial class Scenes
             using (Engine.PrefabScope())
             {
                 ladderTile = Obj("LadderTile");
-                var tp = Add<TileParent>(ladderTile);
-                tp.Child = Obj("Child", ladderTile.transform);
-                tp.ChildSprite = Add<tk2dSprite>(tp.Child);
-                tp.AC = Add<AniMatorController>(tp.Child);
-                tp.AC.parent = ladderTile;
-                tp.AC.AnimArr = new tk2dSpriteAnimation[3];
-                tp.Atlas = new tk2dSpriteCollectionData[3];
-                tp.Prefab = new GameObject[0];
+                TileParts(ladderTile).Prefab = new GameObject[0];
                 Way<LadderWayD>("DownCollider", 0f, 0.4f);
                 Way<LadderWayR>("RightCollider", 0.3f, 0.3f);
                 Way<LadderWayL>("LeftCollider", 0.3f, 0.3f);
