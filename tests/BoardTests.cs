@@ -83,10 +83,16 @@ namespace Game.Tests
             play.EditSave("Chapter_0/ChapStarCount", _ => "25");
             play = play.Restart();
             play.Stage(0, 15);
-            // The map turned first: CooCoo still reaches the turned tiles.
+            // The map turned first: CooCoo still walks to the turned tiles and stops on them.
             Play.Find<Item>().GameMapRotation();
-            int boss = Count(FlipState.BossTile), end = Count(FlipState.EndTile);
-            play.Do("wait 10");
+            int boss = Count(FlipState.BossTile), end = Count(FlipState.EndTile), onTiles = 0;
+            for (int i = 0; i < 100; i++)
+            {
+                play.Do("wait 0.1");
+                Vector3 p = StaticGameInfor.CooCoo[0].transform.position;
+                if (Mathf.Abs(p.x - Mathf.Round(p.x)) < 0.01f && Mathf.Abs(p.z - Mathf.Round(p.z)) < 0.01f) onTiles++;
+            }
+            Assert.True(onTiles >= 5);
             Assert.True(Count(FlipState.EndTile) < end);
             Assert.True(Count(FlipState.BossTile) > boss);
         }
