@@ -101,15 +101,8 @@ public static class Host
     /// <summary>As the scene's button would: the method by name on every script of the object.</summary>
     static void Send(GameObject go, string method, object arg)
     {
-        bool any = false;
-        foreach (var c in go.GetComponents<MonoBehaviour>())
-        {
-            if (!Engine.Has(c, method)) continue;
-            any = true;
-            var r = Engine.Invoke(c, method, arg, arg != null);
-            if (r is System.Collections.IEnumerator e) c.StartCoroutine(e);
-        }
-        if (!any) Print("no method " + method + " on " + go.name);
+        if (arg == null) go.SendMessage(method);
+        else go.SendMessage(method, arg);
     }
 
     static string Where(GameObject go)

@@ -43,10 +43,7 @@ namespace Game.Tests
         [Fact]
         public void AFailedAdShowsItsErrorOnceAndLeavesTheMapUsable()
         {
-            var play = new Play();
-            play.Do("click WorldMapController OnApplicationPause true");
-            play.EditSave("Tutorialflag", _ => "True"); // the first-run tutorial holds the camera still
-            play = play.Restart();
+            var play = Play.WithSave(("Tutorialflag", "True")); // the first-run tutorial holds the camera still
             Advertisement.NextResult = ShowResult.Failed;
             Transform cam = Play.Find<CameraController>().transform;
             play.Do("click WorldMapController AdClickPopUp", "click PopUpOnOff SetYesButton");

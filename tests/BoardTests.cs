@@ -78,10 +78,7 @@ namespace Game.Tests
         [Fact]
         public void CooCooTurnsTurnedTilesIntoBossTiles()
         {
-            var play = new Play();
-            play.Do("click WorldMapController OnApplicationPause true");
-            play.EditSave("Chapter_0/ChapStarCount", _ => "25");
-            play = play.Restart();
+            var play = Play.WithSave(("Chapter_0/ChapStarCount", "25"));
             play.Stage(0, 15);
             // The map turned first: CooCoo still walks to the turned tiles and stops on them.
             Play.Find<Item>().GameMapRotation();

@@ -143,10 +143,7 @@ namespace Game.Tests
         [Fact]
         public void TwentyFiveStarsOpenTheBossAndItsClearOpensTheNextChapter()
         {
-            var play = new Play();
-            play.Do("click WorldMapController OnApplicationPause true");
-            play.EditSave("Chapter_0/ChapStarCount", _ => "24");
-            play = play.Restart();
+            var play = Play.WithSave(("Chapter_0/ChapStarCount", "24"));
             play.Stage(0, 0);
             play.Do("press Button", "key D 0.8", "release Button", "wait 2", "click PopUpOnOff SetGoMain", "wait 2");
             Assert.Equal(26, StaticUIInfor.UC.GetChapStarCount(0));

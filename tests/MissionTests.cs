@@ -7,21 +7,13 @@ namespace Game.Tests
     // Issue: missions and achievements (day/week missions in DayWeekMissionInfor order, achievement groups by tier).
     public class MissionTests
     {
-        static Play WithSave(params (string element, string value)[] values)
-        {
-            var play = new Play();
-            play.Do("click WorldMapController OnApplicationPause true");
-            foreach (var v in values) play.EditSave(v.element, _ => v.value);
-            return play.Restart();
-        }
-
         static string Name(int bar) { return Play.Label("MissionName_" + bar); }
         static string Button(int bar) { return StaticUIInfor.MSC.RewardButton[bar].spriteName; }
 
         [Fact]
         public void PlayingCountsTowardTheMissionsAndLightsTheIcon()
         {
-            var play = WithSave(("DWMission_0/MissionCount", "2"));
+            var play = Play.WithSave(("DWMission_0/MissionCount", "2"));
             Assert.False(Play.Active("MissionClearIcon"));
             play.Stage(0, 0);
             play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff OffYesNoPopup"); // a possible ad offer
@@ -36,7 +28,7 @@ namespace Game.Tests
         [Fact]
         public void DayAndWeekMissionsResetAfterTheirTime()
         {
-            var play = WithSave(("DWMission_0/MissionCount", "2"), ("DWMission_6/MissionCount", "20"));
+            var play = Play.WithSave(("DWMission_0/MissionCount", "2"), ("DWMission_6/MissionCount", "20"));
             play.Do("click PopUpOnOff OnMissionPopUp");
             Assert.Equal("Gameplay 3 times\n[2/3]", Name(0));
             play.Do("click WorldMapController OnApplicationPause true");
@@ -66,7 +58,7 @@ namespace Game.Tests
         [Fact]
         public void ClaimingADayRewardPaysItsLivesOnceAndClearsTheIcon()
         {
-            var play = WithSave(("DWMission_0/MissionCount", "3"), ("DWMission_0/MissionFlag", "True"),
+            var play = Play.WithSave(("DWMission_0/MissionCount", "3"), ("DWMission_0/MissionFlag", "True"),
                 ("DWMission_1/MissionCount", "5"), ("DWMission_1/MissionFlag", "True"));
             Assert.Equal(2, StaticUIInfor.MissionClearInt);
             play.Do("click PopUpOnOff OnMissionPopUp", "click RewardButton_0 RewardLife", "click RewardButton_0 RewardLife");
@@ -82,7 +74,7 @@ namespace Game.Tests
         public void AnAchievementTierIsReportedToPlayGamesAndClaimedOnItsBar()
         {
             PlayGamesPlatform.Instance.Progress.Clear();
-            var play = WithSave(("AchiMission_0/Tier_0/MissionCount", "99"));
+            var play = Play.WithSave(("AchiMission_0/Tier_0/MissionCount", "99"));
             play.Stage(0, 0);
             Assert.Equal(100.0, PlayGamesPlatform.Instance.Progress["ACHIEVEMENT_ID_GAMEPLAY100"]);
             play.Do("wait 61", "click PopUpOnOff SetGoMain", "wait 2", "click PopUpOnOff OffYesNoPopup"); // a possible ad offer
@@ -106,7 +98,7 @@ namespace Game.Tests
         [Fact]
         public void TheReviewPromptAfterTenPlaysOffersLives()
         {
-            var play = WithSave(("AchiMission_0/Tier_0/MissionCount", "10"));
+            var play = Play.WithSave(("AchiMission_0/Tier_0/MissionCount", "10"));
             Assert.Equal("Review in GooglePlay,\nFree 10 Seeds.", Play.Label("ThreeLB"));
             play.Do("click PopUpOnOff SetFirstButton");
             Assert.Equal(20, StaticUIInfor.WMC.GetLifeCount());

@@ -73,6 +73,15 @@ namespace Game.Tests
 
         public string SavePath { get { return Path.Combine(SaveFolder, "User.xml"); } }
 
+        /// <summary>A saved user with these values (elements of User.xml), opened again.</summary>
+        public static Play WithSave(params (string element, string value)[] values)
+        {
+            var play = new Play();
+            play.Do("click WorldMapController OnApplicationPause true");
+            foreach (var v in values) play.EditSave(v.element, _ => v.value);
+            return play.Restart();
+        }
+
         /// <summary>Changes one value of the user's save, through the save's own encryption.</summary>
         public void EditSave(string element, Func<string, string> change)
         {
