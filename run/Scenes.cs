@@ -24,6 +24,11 @@ public static partial class Scenes
             case "4_Tutorial": Tutorial(); break;
             case "StageEditor": StageEditor(); break;
             case "LadderEditor": LadderEditor(); break;
+            case "LoadAssetbundle":
+                var loader = Make<LoadAssetbundle>("LoadAssetbundle");
+                loader.aa = Make<UISprite>("aa");
+                loader.bb = Make<tk2dSprite>("bb");
+                break;
             default:
                 if (!Editors.Contains(name)) throw new ArgumentException("no scene named " + name);
                 Make(name, name); // an editor window: the one script that draws it

@@ -5,37 +5,30 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: asset bundles (LoadAssetbundle), on an object of a scene of the test's own.
+    // Issue: asset bundles (LoadAssetbundle): its scene, and a loader of the test's own pointed at a bundle.
     public class AssetBundleTests
     {
-        static LoadAssetbundle Loader(out UISprite aa, out tk2dSprite bb)
-        {
-            var go = new GameObject("LoadAssetbundle");
-            go.SetActive(false);
-            var loader = go.AddComponent<LoadAssetbundle>();
-            loader.aa = aa = new GameObject("aa").AddComponent<UISprite>();
-            loader.bb = bb = new GameObject("bb").AddComponent<tk2dSprite>();
-            return loader;
-        }
-
         [Fact]
         public void InsideAnAndroidPackageTheLoadReportsItsError()
         {
-            var play = new Play();
-            var loader = Loader(out UISprite aa, out tk2dSprite bb);
-            loader.gameObject.SetActive(true);
-            string printed = play.Do("wait 0.2");
+            var play = new Play("LoadAssetbundle");
+            play.Do("wait 0.2");
+            string printed = string.Join("\n", play.Lines);
             Assert.Contains("jar:file://", printed);
             Assert.Contains("AtlasTestAssetBundle2.unity3d", printed);
             Assert.Contains("TKAtlasBundle.unity3d", printed);
-            Assert.Null(aa.atlas);
+            Assert.Null(Play.Find<UISprite>().atlas);
         }
 
         [Fact]
         public void ALoadedBundleReskinsBothSprites()
         {
             var play = new Play();
-            var loader = Loader(out UISprite aa, out tk2dSprite bb);
+            var go = new GameObject("LoadAssetbundle");
+            go.SetActive(false);
+            var loader = go.AddComponent<LoadAssetbundle>();
+            var aa = loader.aa = new GameObject("aa").AddComponent<UISprite>();
+            var bb = loader.bb = new GameObject("bb").AddComponent<tk2dSprite>();
             string file = Path.GetTempFileName();
             var bundle = new AssetBundle();
             var atlas = new GameObject("AlbumalAtlas").AddComponent<UIAtlas>();

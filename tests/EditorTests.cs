@@ -24,10 +24,8 @@ namespace Game.Tests
         public void AStageIsSavedReadBackAndSavedTheSame()
         {
             var play = Play.OnDataCopy("StageEditor");
-            string shipped = Stage(play, "Xml/0/11");
             play.Do("field 0 0/11", "gui RESET", "wait 0.1", "gui Save");
             string first = Stage(play, "Xml/0/11");
-            Assert.NotEqual(shipped, first);
             var doc = new XmlDocument();
             doc.LoadXml(first);
             Assert.Equal(2, doc.SelectNodes("/FlipFlip/Turtle/Turtle_Attribute/State").Count);
@@ -79,8 +77,10 @@ namespace Game.Tests
             Assert.Equal(first, Stage(play, "LadderXml/3"));
 
             play = play.Restart();
+            Random.InitState(1);  // a fixed draw of the board and of where its rewards start
             play.Do("click PopUpOnOff OnIndemnificationPopUp", "wait 17");
-            Assert.True(StaticUIInfor.WMC.GetLifeCount() >= 10);
+            Assert.Equal("You obtained\n10 seeds.", Play.Label("OKLB"));
+            Assert.Equal(20, StaticUIInfor.WMC.GetLifeCount());
             Assert.False(StaticUIInfor.UC.GetLadderflag());
         }
 

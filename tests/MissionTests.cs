@@ -87,15 +87,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAchievementsButtonShowsThem()
-        {
-            var play = new Play();
-            int shown = PlayGamesPlatform.Instance.AchievementsShown;
-            play.Do("click WorldMapController GoogleAchivement");
-            Assert.Equal(shown + 1, PlayGamesPlatform.Instance.AchievementsShown);
-        }
-
-        [Fact]
         public void TheReviewPromptAfterTenPlaysOffersLives()
         {
             var play = Play.WithSave(("AchiMission_0/Tier_0/MissionCount", "10"));

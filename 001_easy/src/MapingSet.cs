@@ -173,7 +173,7 @@ public class MapingSet : MonoBehaviour {
         SetAttribute (NT_SpriteNode, "EndTileSprite1", EndTileSprite1.name);
         SetAttribute (NT_SpriteNode, "StartTileSprite2", StartTileSprite2.name);
         SetAttribute (NT_SpriteNode, "EndTileSprite2", EndTileSprite2.name);
-        // Boss sprite is written only in Single mode, so readers must allow it to be missing in
+        // Boss sprite is written only in PVC mode, so readers must allow it to be missing in
         // other modes.
         if(GC.GM1 == GameMode1.PVCMode){
             SetAttribute (NT_SpriteNode, "BossTileSprite", BossTileSprite.name);

@@ -47,8 +47,8 @@ public class Service : MonoBehaviour
         Count ++;
         LCheckCol.enabled = false;
         LCheck.SetActive(true);
-        // Each box disables its own collider, so it counts only once. Ticking both reaches 2 and
-        // sets the consent flag in memory.
+        // Each box disables its own collider, so it counts only once. Ticking both reaches 2,
+        // sets the consent flag and saves it.
         if (Count >= 2)
         {
             ServiceObj.SetActive(false);

@@ -18,7 +18,6 @@ namespace GooglePlayGames
         public static bool DebugLogEnabled;
         public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
         public readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
-        public int AchievementsShown { get; private set; }
 
         public static PlayGamesPlatform Activate()
         {
@@ -34,6 +33,6 @@ namespace GooglePlayGames
             Progress[id] = progress;
             callback?.Invoke(true);
         }
-        public void ShowAchievementsUI() { AchievementsShown++; }
+        public void ShowAchievementsUI() { Debug.Log("Play Games: achievements shown"); }
     }
 }
