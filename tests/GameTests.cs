@@ -9,15 +9,17 @@ namespace Game.Tests
     public class GameTests
     {
         [Fact]
-        public void TheBoardIsBuiltFromTheStageFile()
+        public void TheScoreStageIsBuiltFromItsFileAndWonByOnePress()
         {
             var play = new Play();
             play.Stage(0, 1);
-            Assert.Equal(4, StaticGameInfor.FlipTileList.Count);
+            Assert.Equal(5, StaticGameInfor.FlipTileList.Count);
             Assert.Equal(GameMode2.GetScoreMode, StaticGameInfor.GC.GM2);
             Assert.Equal(GameState.GamePlaying, StaticGameInfor.GC.GS);
             Assert.Null(StaticGameInfor.TC.GetTile(0, 0));
-            Assert.NotNull(StaticGameInfor.TC.GetTile(6, 6).GetComponent<FlipTile>());
+            Assert.NotNull(StaticGameInfor.TC.GetTile(4, 6).GetComponent<FlipTile>());
+            play.Do("press Button", "key D 1.2", "release Button", "wait 2");
+            Assert.True(Play.Active("ClearPopup"));
         }
 
         [Fact]
@@ -162,6 +164,9 @@ namespace Game.Tests
             Assert.Equal(1, StaticChapterInfor.ChapterIndex);
             Assert.Equal("Sand Hill", Play.Label("ChapterNameLB"));
             Assert.True(StaticUIInfor.UDC.GetChapOnOff(1));
+            play.Stage(1, 3);
+            Assert.Equal(3, StaticGameInfor.FlipTileList.Count);
+            Assert.Equal(GameState.GamePlaying, StaticGameInfor.GC.GS);
         }
     }
 }
