@@ -26,6 +26,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClearCountsItsWinStarsAndPieceAndABossClearItsMissions()
+        {
+            var play = Play.WithSave(("DWMission_3/MissionCount", "2"));
+            play.Stage(0, 0);
+            play.Do("press Button", "key D 0.8", "release Button", "wait 2", "click PopUpOnOff SetGoMain", "wait 2",
+                "click PopUpOnOff SetOKButton", "key Escape 0", "click PopUpOnOff OnMissionPopUp");
+            Assert.Equal("More than 5 Stars\n[2/5]", Name(1));
+            Assert.Equal("Find three pieces of puzzle\n[1/3]", Name(2));
+            Assert.Equal("Win 3 times\n[3/3]", Name(3));
+            int lives = StaticUIInfor.WMC.GetLifeCount();
+            play.Do("click RewardButton_3 RewardLife");
+            Assert.Equal(lives + 2, StaticUIInfor.WMC.GetLifeCount());
+            play.Do("click MissionController SetWeekMission");
+            Assert.Equal("Obtained 25 stars\n[2/25]", Name(1));
+            play.Do("click MissionController SetAchiMission");
+            Assert.Equal("Obtained upto 120 stars\n[2/120]", Name(1));
+
+            // A boss won by one point, as the game hands it to the map: the chapter's last piece, and stars past 25.
+            var save = new System.Collections.Generic.List<(string, string)> { ("Chapter_0/ChapStarCount", "23") };
+            for (int j = 0; j < 15; j++) save.Add(("Chapter_0/Stage_" + j, "On"));
+            play = Play.WithSave(save.ToArray());
+            StaticChapterInfor.ChapterIndex = 0;
+            StaticChapterInfor.PuzzleNum = 15;
+            StaticChapterInfor.StageStar = 3;
+            StaticChapterInfor.Clear = true;
+            StaticChapterInfor.WMView = "PuzzlePopUp";
+            StaticUIInfor.InGameAchiMission[4] = true;
+            play.Do("scene 2_WorldMap", "wait 1", "click PopUpOnOff SetOKButton", "click PopUpOnOff SetOKButton", "click PopUpOnOff SetOKButton",
+                "key Escape 0", "click PopUpOnOff OnMissionPopUp", "click MissionController SetWeekMission");
+            Assert.Equal("Win Boss stage\n[1/1]", Name(3));
+            Assert.Equal("Complete 1 puzzle\n[1/1]", Name(5));
+            play.Do("click MissionController SetAchiMission");
+            Assert.Equal("Clear 1 Boss stage\n[1/1]", Name(4));
+            Assert.Equal("Obtain 4 pictures of Forest world\n[1/4]", Name(5));
+            Assert.Equal("Unlock all boss stages in the Forest World\n[1/1]", Name(6));
+            Assert.Equal("Clear all boss stages in the Forest World\n[1/1]", Name(7));
+        }
+
+        [Fact]
         public void DayAndWeekMissionsResetAfterTheirTime()
         {
             var play = Play.WithSave(("DWMission_0/MissionCount", "2"), ("DWMission_6/MissionCount", "20"));

@@ -36,6 +36,37 @@ namespace Game.Tests
             Assert.Contains("LifeLB: 30/30", play.Restart().Show());
         }
 
+        /// <summary>The save's time fields (Year … Second) for a moment this many seconds ago.</summary>
+        static (string unit, int value)[] Ago(int seconds)
+        {
+            DateTime t = DateTime.Now.AddSeconds(-seconds);
+            return new[] { ("Year", t.Year), ("Month", t.Month), ("Day", t.Day), ("Hour", t.Hour), ("Minute", t.Minute), ("Second", t.Second) };
+        }
+
+        static int TimerSeconds() { string[] t = Play.Label("Timer").Split(':'); return int.Parse(t[0]) * 60 + int.Parse(t[1]); }
+
+        [Fact]
+        public void TimeAwayAfterAPauseOrAClearCountsFromThePreviousSave()
+        {
+            // About 290 s are left in the period at the pause; 400 s away add one life and 110 s of the next.
+            var play = new Play();
+            play.Do("wait 10", "click WorldMapController OnApplicationPause true");
+            foreach (var u in Ago(400))
+                typeof(UpDateUser).GetField(u.unit, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(StaticUIInfor.UC, u.value);
+            play.Do("click WorldMapController OnApplicationPause false");
+            Assert.Equal(11, StaticUIInfor.WMC.GetLifeCount());
+            Assert.InRange(TimerSeconds(), 187, 191);
+
+            // The stage's start saved the user: 400 s before the clear's return.
+            play = new Play();
+            play.Stage(0, 0);
+            int lives = StaticUIInfor.UC.GetLife();
+            foreach (var u in Ago(400)) play.EditSave(u.unit, _ => u.value.ToString());
+            play.Do("press Button", "key D 0.8", "release Button", "wait 2", "click PopUpOnOff SetGoMain", "wait 0.1");
+            Assert.Equal(lives + 1, StaticUIInfor.WMC.GetLifeCount());
+            Assert.InRange(TimerSeconds(), 196, 200);
+        }
+
         [Fact]
         public void TimeAwayCountsWholeDaysAcrossYears()
         {

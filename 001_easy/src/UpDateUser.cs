@@ -22,6 +22,8 @@ public class UpDateUser : MonoBehaviour
 	private XmlDocument Doc;
 	private int Life, LifeMax, AloneSecond, AdSecond, AdCount, GoogleReviewInt, LastPick;
 	private int Year, Month, Day, Hour, Minute, Second;
+	// The hour and second of the previous save, that GetHour and GetSecond give.
+	private int SavedHour, SavedSecond;
 	private bool IncentiveAdFlag, Ladderflag, CouponGetFlag, GoogleReviewFlag, Tutorialflag, Leftieflag;
 	private float BGMVolume, BGMSound;
 	private string Class;
@@ -66,15 +68,10 @@ public class UpDateUser : MonoBehaviour
 			return false;
 		}
 
-		// The time since the save, unit by unit, as TimeReSet expects.
-		TimeReSet TRS = StaticUIInfor.TRS;
-		TRS.SetTime();
-		TRS.SetMonth(Year);
-		TRS.SetDay(Month);
-		TRS.SetHour(Day);
-		TRS.SetMinute(Hour);
-		TRS.SetSecond(Minute);
-
+		SetElapsed();
+		MissionController MSC = StaticUIInfor.MSC;
+		MSC.SetDWMissionInfor(MCI);
+		MSC.SetAchiMissionInfor(MACI);
 		SetStageResult();
 		UpDateChapter UDC = StaticUIInfor.UDC;
 		for (int i = 0; i < Chapter.Length; i++)
@@ -87,9 +84,6 @@ public class UpDateUser : MonoBehaviour
 			}
 		}
 
-		MissionController MSC = StaticUIInfor.MSC;
-		MSC.SetDWMissionInfor(MCI);
-		MSC.SetAchiMissionInfor(MACI);
 		MSC.SetMissionIcon();
 		return true;
 	}
@@ -181,8 +175,8 @@ public class UpDateUser : MonoBehaviour
 
 	/// <summary>
 	/// A clear of the stage just played opens its tile and adds its stars once; enough stars open
-	/// the boss stage, and a boss clear opens the next chapter. WorldMapController shows the
-	/// popups that the flags ask for.
+	/// the boss stage, and a boss clear opens the next chapter. The missions count each of these;
+	/// WorldMapController shows the popups that the flags ask for.
 	/// </summary>
 	private void SetStageResult()
 	{
@@ -194,13 +188,29 @@ public class UpDateUser : MonoBehaviour
 		}
 		StaticChapterInfor.Clear = false;
 		WorldMapController WMC = StaticUIInfor.WMC;
+		MissionController MSC = StaticUIInfor.MSC;
+		// Four chapters share a theme, as LoadGame counts them.
+		int theme = chap / 4;
+		MSC.MissionChack(3, 1);
 		if (Chapter[chap].GetStageClearFlag(stage) != "On")
 		{
 			Chapter[chap].SetStageClearFlag(stage, "On");
 			Chapter[chap].SetChapStarCount(Chapter[chap].GetChapStarCount() + StaticChapterInfor.StageStar);
+			MSC.MissionChack(1, StaticChapterInfor.StageStar);
+			MSC.MissionChack(7, StaticChapterInfor.StageStar);
+			MSC.AchievementChack(1, StaticChapterInfor.StageStar);
+			// A first clear finds a puzzle piece; the sixteenth completes the chapter's picture.
+			MSC.MissionChack(2, 1);
+			if (Array.TrueForAll(Chapter[chap].GetStageArr(), flag => flag == "On"))
+			{
+				MSC.MissionChack(11, 1);
+				MSC.ChapterAchiChack(5, theme);
+			}
 		}
 		if (stage == BossStage)
 		{
+			MSC.MissionChack(9, 1);
+			MSC.ChapterAchiChack(7, theme);
 			WMC.BossClaer(true);
 			if (chap + 1 < Chapter.Length)
 			{
@@ -216,12 +226,31 @@ public class UpDateUser : MonoBehaviour
 		{
 			Chapter[chap].SetBossRock(true);
 			WMC.BossRockClaer(true);
+			MSC.ChapterAchiChack(6, theme);
 		}
 		xmlSave();
 	}
 
+	/// <summary>
+	/// The time since the previous save (the one read from the file, or the pause's), unit by
+	/// unit, as TimeReSet expects; GetHour and GetSecond then give that save's hour and second.
+	/// </summary>
+	private void SetElapsed()
+	{
+		TimeReSet TRS = StaticUIInfor.TRS;
+		TRS.SetTime();
+		TRS.SetMonth(Year);
+		TRS.SetDay(Month);
+		TRS.SetHour(Day);
+		TRS.SetMinute(Hour);
+		TRS.SetSecond(Minute);
+		SavedHour = Hour;
+		SavedSecond = Second;
+	}
+
 	public void xmlSave()
 	{
+		SetElapsed();
 		SetNowTime();
 		XmlDocument XmlDoc = new XmlDocument();
 		XmlDoc.AppendChild(XmlDoc.CreateXmlDeclaration("1.0", "utf-8", "yes"));
@@ -349,7 +378,7 @@ public class UpDateUser : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The time the elapsed counts start from; every save takes it.
+	/// The time that this save writes and that the next one measures from.
 	/// </summary>
 	public void SetNowTime()
 	{
@@ -452,8 +481,8 @@ public class UpDateUser : MonoBehaviour
 	public int GetLife() { return Life; }
 	public void SetLife(int life) { Life = life; }
 	public int GetLifeMax() { return LifeMax; }
-	public int GetSecond() { return Second; }
-	public int GetHour() { return Hour; }
+	public int GetSecond() { return SavedSecond; }
+	public int GetHour() { return SavedHour; }
 	public int GetAloneSecond() { return AloneSecond; }
 	public void SetAloneSecond(int second) { AloneSecond = second; }
 	public int GetAdSecond() { return AdSecond; }

@@ -131,6 +131,10 @@ public class WorldMapController : MonoBehaviour {
                 MSC.MissionChack(4,1);
                 StaticUIInfor.InGameDWMission[4] = false;
             }
+            if(StaticUIInfor.InGameAchiMission[4]){
+                MSC.AchievementChack(4,1);
+                StaticUIInfor.InGameAchiMission[4] = false;
+            }
             switch (str) {
             case "WorldMap":
                 SetStaticInfor();
