@@ -152,12 +152,7 @@ namespace Game.Tests
             play.Do("click PopUpOnOff SetOKButton");
             Assert.Equal("Stage boss is now open.", Play.Label("OKLB"));
 
-            // A boss clear, as the result popup's Home hands it to the world map.
-            StaticChapterInfor.ChapterIndex = 0;
-            StaticChapterInfor.PuzzleNum = 15;
-            StaticChapterInfor.StageStar = 3;
-            StaticChapterInfor.Clear = true;
-            StaticChapterInfor.WMView = "PuzzlePopUp";
+            Play.BossCleared();
             play.Do("scene 2_WorldMap", "wait 1");
             Assert.Equal("You defeated the stage boss.", Play.Label("OKLB"));
             play.Do("click PopUpOnOff SetOKButton", "click PopUpOnOff SetOKButton");

@@ -47,11 +47,7 @@ namespace Game.Tests
             var save = new System.Collections.Generic.List<(string, string)> { ("Chapter_0/ChapStarCount", "23") };
             for (int j = 0; j < 15; j++) save.Add(("Chapter_0/Stage_" + j, "On"));
             play = Play.WithSave(save.ToArray());
-            StaticChapterInfor.ChapterIndex = 0;
-            StaticChapterInfor.PuzzleNum = 15;
-            StaticChapterInfor.StageStar = 3;
-            StaticChapterInfor.Clear = true;
-            StaticChapterInfor.WMView = "PuzzlePopUp";
+            Play.BossCleared();
             StaticUIInfor.InGameAchiMission[4] = true;
             play.Do("scene 2_WorldMap", "wait 1", "click PopUpOnOff SetOKButton", "click PopUpOnOff SetOKButton", "click PopUpOnOff SetOKButton",
                 "key Escape 0", "click PopUpOnOff OnMissionPopUp", "click MissionController SetWeekMission");

@@ -67,6 +67,16 @@ namespace Game.Tests
                 + Do("click WorldMapController SetGameStart", "wait 2", "click PopUpOnOff OffNoticePopup", "wait 3.2");
         }
 
+        /// <summary>A clear of chapter 0's boss (3 stars), as the result popup's Home hands it to the world map, before the map loads.</summary>
+        public static void BossCleared()
+        {
+            StaticChapterInfor.ChapterIndex = 0;
+            StaticChapterInfor.PuzzleNum = 15;
+            StaticChapterInfor.StageStar = 3;
+            StaticChapterInfor.Clear = true;
+            StaticChapterInfor.WMView = "PuzzlePopUp";
+        }
+
         public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
         public static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
         public static bool Active(string name) { return GameObject.Find(name) != null; }
