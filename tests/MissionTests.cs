@@ -31,7 +31,7 @@ namespace Game.Tests
             var play = Play.WithSave(("DWMission_3/MissionCount", "2"));
             play.Stage(0, 0);
             play.Do("press Button", "key D 0.8", "release Button", "wait 2", "click PopUpOnOff SetGoMain", "wait 2",
-                "click PopUpOnOff SetOKButton", "key Escape 0", "click PopUpOnOff OnMissionPopUp");
+                "click PopUpOnOff SetOKButton", "click PopUpOnOff OffYesNoPopup", "key Escape 0", "click PopUpOnOff OnMissionPopUp"); // a possible ad offer
             Assert.Equal("More than 5 Stars\n[2/5]", Name(1));
             Assert.Equal("Find three pieces of puzzle\n[1/3]", Name(2));
             Assert.Equal("Win 3 times\n[3/3]", Name(3));
