@@ -9,7 +9,7 @@ namespace Game.Tests
     public class GameTests
     {
         [Fact]
-        public void TheScoreStageIsBuiltFromItsFileAndWonByOnePress()
+        public void TheScoreStageIsBuiltFromItsFileAndWonByOnePressButFailsOnceItsTwoPressesFallShort()
         {
             var play = new Play();
             play.Stage(0, 1);
@@ -20,6 +20,12 @@ namespace Game.Tests
             Assert.NotNull(StaticGameInfor.TC.GetTile(4, 6).GetComponent<FlipTile>());
             play.Do("press Button", "key D 1.2", "release Button", "wait 2");
             Assert.True(Play.Active("ClearPopup"));
+
+            play = play.Restart();
+            play.Stage(0, 1);
+            play.Do("press Button", "key D 0.7", "release Button", "wait 1", "press Button", "key D 0.3", "release Button", "wait 2");
+            Assert.True(Play.Active("FailPopup"));
+            Assert.Equal("No flip count left!", Play.Label("FailLB"));
         }
 
         [Fact]
