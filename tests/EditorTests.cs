@@ -85,6 +85,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachDataEditorAddsAnEntryForEachSaveInOneSession()
+        {
+            var play = Play.OnDataCopy("Coupon");
+            var doc = new XmlDocument();
+            string at(string file, string path) { doc.LoadXml(Stage(play, file)); return doc.SelectSingleNode(path).InnerText; }
+            int count(string file, string path) { return int.Parse(at(file, path)); }
+            var editors = new[] {
+                ("Coupon", "Xml/Coupon", "/FlipFlip/Coupon/Count", "field 0 AAAA\nfield 3 5\ngui Save\nfield 0 BBBB\ngui Save"),
+                ("SetCharacter", "Xml/CharInfor", "/FlipFlip/CharacterCount/Count", "field 0 Cat\ngui Save\nfield 0 Dog\ngui Save"),
+                ("SetDayWeekMission", "Xml/DayWeekMissionInfor", "/FlipFlip/Mission/Count", "gui RESET\ngui Save\nfield 1 New\ngui Save\ngui Save"),
+                ("SetAchiMission", "Xml/AchiMissionInfor", "/FlipFlip/Mission/Count", "field 0 Win\ngui ADD\ngui Save\nfield 0 Lose\ngui ADD\ngui Save"),
+                ("SetChapter", "Xml/WM", "/FlipFlip/WorldMap/ChapterCount/Count", "field 0 Ice\ngui Save\nfield 0 Fire\ngui Save"),
+            };
+            foreach (var (scene, file, path, commands) in editors)
+            {
+                int before = count(file, path);
+                play.Do("scene " + scene, "wait 0.1", commands);
+                Assert.Equal(before + 2, count(file, path));
+            }
+            int n = count("Xml/Coupon", "/FlipFlip/Coupon/Count");
+            Assert.Equal("AAAA", easy.Crypto.Decrypt(at("Xml/Coupon", "/FlipFlip/CouponKind_" + (n - 2) + "/CouponNum")));
+            n = count("Xml/AchiMissionInfor", "/FlipFlip/Mission/Count");
+            Assert.Equal(new[] { "Lose" }, doc.SelectNodes("/FlipFlip/Mission_" + (n - 1) + "/MissionName").Cast<XmlNode>().Select(x => easy.Crypto.Decrypt(x.InnerText)));
+            Assert.Equal("Ice", at("Xml/WM", "/FlipFlip/WorldMap/Chapter_2/ThemeName"));
+        }
+
+        [Fact]
         public void ALadderCannonLinksToItsTarget()
         {
             var play = Play.OnDataCopy("LadderEditor");

@@ -77,7 +77,7 @@ public class Coupon : MonoBehaviour {
 			XmlNodeList LoadIndex = xmlDoc.SelectNodes("/FlipFlip/Coupon/Count");
 			
 			// Count is plain text, and the coupon fields are decrypted one by one.
-			if (LoadIndex[0].InnerText != null && LoadIndex[0].InnerText != "0") {
+			if (LoadIndex[0].InnerText != null) {
 				Count = int.Parse(LoadIndex[0].InnerText);
 				SetCPI();
 				
@@ -183,6 +183,11 @@ public class Coupon : MonoBehaviour {
 		
 		// This is the same file xmlLoad and UpdateCoupon read as Resources "Xml/Coupon".
 		xmlFile.Save(Application.dataPath + "/Resources/" + "Xml/Coupon" + ".xml");
+
+		// The saved coupon now counts as loaded, and a new spare slot takes the next one.
+		Count = CPI.Length;
+		System.Array.Resize(ref CPI, Count + 1);
+		LoadFlag = true;
 		
 		Debug.Log("SaveEnd");
 	}

@@ -148,7 +148,7 @@ public class SetAchiMission : MonoBehaviour {
 			
 			LoadFlag	= true;
 			XmlNodeList	LoadCount		= loadData.SelectNodes("/FlipFlip/Mission/Count");
-			if(!(LoadCount[0].InnerText == null || LoadCount[0].InnerText == "0"))
+			if(!(LoadCount[0].InnerText == null))
 			{
 				count = int.Parse(LoadCount[0].InnerText);
 				SetCharacterInfor();
@@ -270,6 +270,17 @@ public class SetAchiMission : MonoBehaviour {
 		// Application.dataPath points at the project's Assets folder in the editor, so
 		// Resources.Load reads this file on the next run.
 		saveData.Save(Application.dataPath + "/Resources/Xml/AchiMissionInfor.xml");
+
+		// An added group now counts as loaded: a new spare slot and new tier lists take the next.
+		if(Mission.Length == count)
+		{
+			System.Array.Resize(ref Mission, count + 1);
+			Mission[count]	= new MissionAchiInfor(0);
+			MissionNameArr	= new List<string>();
+			MissionCountArr	= new List<int>();
+			LifeArr			= new List<int>();
+		}
+		LoadFlag	= true;
 		
 		Debug.Log("SaveEnd");
 	}

@@ -92,7 +92,7 @@ public class SetCharacter : MonoBehaviour {
 			XmlNodeList LoadChapIndex = xmlDoc.SelectNodes("/FlipFlip/CharacterCount/Count");
 			
 			// Count is stored as plain text. Only the per-character fields go through SetDecrypt.
-			if (LoadChapIndex[0].InnerText != null && LoadChapIndex[0].InnerText != "0") {
+			if (LoadChapIndex[0].InnerText != null) {
 				count = int.Parse(LoadChapIndex[0].InnerText);
 				SetCharacterInfor();
 				
@@ -194,6 +194,12 @@ public class SetCharacter : MonoBehaviour {
 		
 		// This is the same file xmlLoad reads through Resources.Load("Xml/CharInfor").
 		xmlFile.Save(Application.dataPath + "/Resources/" + "Xml/CharInfor" + ".xml");
+
+		// An added character now counts as loaded, and a new spare slot takes the next one.
+		if (Character.Length == count) {
+			System.Array.Resize(ref Character, count + 1);
+		}
+		LoadFlag = true;
 		
 		Debug.Log("SaveEnd");
 	}

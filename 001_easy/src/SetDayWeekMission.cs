@@ -55,15 +55,14 @@ public class SetDayWeekMission :MonoBehaviour
 		MissionName = GUI.TextField(new Rect(150, 50, 200, 20), MissionName);
 
 		GUI.Label(new Rect(50, 80, 100, 20), "MissionCount :");
-		// This field must always hold a valid integer, because int.Parse throws on empty or
-		// non-digit text.
-		MissionCount = int.Parse(GUI.TextField(new Rect(150, 80, 200, 20), MissionCount.ToString()));
+		// Text that is not a number, such as "" or "-" while typing, reads as 0.
+		int.TryParse(GUI.TextField(new Rect(150, 80, 200, 20), MissionCount.ToString()), out MissionCount);
 
 		GUI.Label(new Rect(50, 110, 100, 20), "Life :");
-		Life = int.Parse(GUI.TextField(new Rect(150, 110, 200, 20), Life.ToString()));
+		int.TryParse(GUI.TextField(new Rect(150, 110, 200, 20), Life.ToString()), out Life);
 
 		GUI.Label(new Rect(30, 200, 80, 20), "RSMSNum :");
-		RSMSNum = int.Parse(GUI.TextField(new Rect(130, 200, 120, 20), RSMSNum.ToString()));
+		int.TryParse(GUI.TextField(new Rect(130, 200, 120, 20), RSMSNum.ToString()), out RSMSNum);
 		if(GUI.Button(new Rect(275, 200, 80, 30), "RESET"))
 		{
 			xmlReSet();
@@ -112,7 +111,7 @@ public class SetDayWeekMission :MonoBehaviour
 
             // Count is stored as plain text, while each entry field is decrypted below. A count of
             // "0" skips loading entries.
-            if (LoadChapIndex[0].InnerText != null && LoadChapIndex[0].InnerText != "0")
+            if (LoadChapIndex[0].InnerText != null)
             {
 				count = int.Parse(LoadChapIndex[0].InnerText);
 				
@@ -231,6 +230,15 @@ public class SetDayWeekMission :MonoBehaviour
 		// This writes into the project's Assets/Resources folder, where Resources.Load finds
 		// Xml/DayWeekMissionInfor.
 		xmlFile.Save(Application.dataPath + "/Resources/Xml/DayWeekMissionInfor.xml");
+
+		// An appended entry now counts as loaded, and a new spare slot takes the next one. An
+		// overwrite applies to this save only.
+		if(Mission.Length == count)
+		{
+			Array.Resize(ref Mission, count + 1);
+		}
+		LoadFlag = true;
+		ReSetFlag = false;
 
 		Debug.Log("SaveEnd");
 	}
