@@ -44,6 +44,12 @@ namespace Game.Tests
             play.Do("key A 0.1", "wait 0.4");
             Assert.NotEqual(before, Play.Label("tipRLabel"));
             Assert.Equal("Good Job!", Play.Label("tipRLabel"));
+
+            // The last point reached before the column's own tip: that tip comes first.
+            play.Do(Taps("InTutorial", 2), Moves("S S D D D"));
+            Assert.Equal("Well done!", Play.Label("tipRLabel"));
+            play.Do(Taps("InTutorial", 1));
+            Assert.Equal("Awesome!", Play.Label("tipRLabel"));
         }
 
         [Fact]

@@ -130,9 +130,9 @@ public class InTutorial : MonoBehaviour
             case2flag = true;
         }
 
-        // Case 2 also fires at x == 2, so if the player first reaches x == 2 at z == -2, both
-        // steps run in the same frame and advance two texts.
-        if (!case3flag && point.x == 2 && point.z == -2)
+        // Case 2 also fires at x == 2, so this step waits for text 8, which asks for this point:
+        // a player who first reaches x == 2 at z == -2 sees text 7 before it.
+        if (!case3flag && LabelCount == 8 && point.x == 2 && point.z == -2)
         {
             joystickCol.enabled = false;
             UiButton.SetActive(true);
