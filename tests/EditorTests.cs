@@ -49,6 +49,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DecimalsAreReadAndWrittenWithAPointOnACommaLocale()
+        {
+            var play = Play.OnDataCopy("StageEditor");
+            string file = Path.Combine(play.DataFolder, "Resources", "Xml", "0", "11.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<WalkSpeed>1</WalkSpeed>", "<WalkSpeed>1.5</WalkSpeed>"));
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            play.Do("field 0 0/11", "gui RESET", "wait 0.1", "gui Save");
+            Assert.Contains("<WalkSpeed>1.5</WalkSpeed>", Stage(play, "Xml/0/11"));
+            play.Do("scene 2_WorldMap", "wait 0.1");
+            play.Stage(0, 10);
+            Assert.Equal(1.5f, StaticGameInfor.Tachi[0].GetComponent<Tachi>().WalkSpeed);
+        }
+
+        [Fact]
         public void ASavedStagePlays()
         {
             var play = Play.OnDataCopy("StageEditor");
@@ -116,10 +130,11 @@ namespace Game.Tests
         {
             var play = Play.OnDataCopy("LadderEditor");
             string pos(int x, int z, string tag = "ThisPos") { return "<" + tag + "><PosX>" + x + "</PosX><PosY>0</PosY><PosZ>" + z + "</PosZ></" + tag + ">"; }
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             File.WriteAllText(Path.Combine(play.DataFolder, "Resources", "LadderXml", "cannon.xml"),
                 "<FlipFlip><Tiles><Tile><NTSprite><StartTileSprite1>Tile_Normal_0</StartTileSprite1><StartTileSprite2>Tile_Normal_1</StartTileSprite2></NTSprite>"
                 + "<Teleport>" + pos(-4, 9) + pos(4, 9, "LinkPos") + "<Sprite>Tile_Special_Teleport</Sprite></Teleport></Tile>"
-                + "<Trap><Cannon>" + pos(-4, -10) + pos(4, -10, "LinkPos") + "<Sprite>Trap_Damage_Cannon</Sprite><BulletSpeed>3</BulletSpeed><ShotTime>2</ShotTime><CannonState>Right</CannonState></Cannon></Trap></Tiles></FlipFlip>");
+                + "<Trap><Cannon>" + pos(-4, -10) + pos(4, -10, "LinkPos") + "<Sprite>Trap_Damage_Cannon</Sprite><BulletSpeed>2.5</BulletSpeed><ShotTime>2</ShotTime><CannonState>Right</CannonState></Cannon></Trap></Tiles></FlipFlip>");
             play.Do("field 0 cannon", "gui RESET", "wait 0.1", "gui Save");
             var doc = new XmlDocument();
             doc.LoadXml(Stage(play, "LadderXml/cannon"));
@@ -127,6 +142,7 @@ namespace Game.Tests
             Assert.Equal("-10", doc.SelectSingleNode("/FlipFlip/Tiles/Trap/Cannon/LinkPos/PosZ").InnerText);
             Assert.Equal("4", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/Teleport/LinkPos/PosX").InnerText);
             Assert.Equal("9", doc.SelectSingleNode("/FlipFlip/Tiles/Tile/Teleport/LinkPos/PosZ").InnerText);
+            Assert.Equal("2.5", doc.SelectSingleNode("/FlipFlip/Tiles/Trap/Cannon/BulletSpeed").InnerText);
         }
     }
 }

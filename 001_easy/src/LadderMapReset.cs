@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 
 public class LadderMapReset : MonoBehaviour {
 
@@ -495,13 +496,13 @@ public class LadderMapReset : MonoBehaviour {
 			XmlNodeList xnList2 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/ThisPos/PosY");
 			XmlNodeList xnList3 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/ThisPos/PosZ");
 
-			pos = new Vector3(float.Parse(xnList[0].InnerText), float.Parse(xnList2[0].InnerText), float.Parse(xnList3[0].InnerText));
+			pos = new Vector3(float.Parse(xnList[0].InnerText, CultureInfo.InvariantCulture), float.Parse(xnList2[0].InnerText, CultureInfo.InvariantCulture), float.Parse(xnList3[0].InnerText, CultureInfo.InvariantCulture));
 		} else {
 			xnList = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosX");
 			XmlNodeList xnList2 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosY");
 			XmlNodeList xnList3 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosZ");
 
-			pos = new Vector3(float.Parse(xnList[0].InnerText), float.Parse(xnList2[0].InnerText), float.Parse(xnList3[0].InnerText));
+			pos = new Vector3(float.Parse(xnList[0].InnerText, CultureInfo.InvariantCulture), float.Parse(xnList2[0].InnerText, CultureInfo.InvariantCulture), float.Parse(xnList3[0].InnerText, CultureInfo.InvariantCulture));
 		}
 
 		return pos;
@@ -527,9 +528,8 @@ public class LadderMapReset : MonoBehaviour {
 			pos = new Vector3[xnList.Count];
 
 			for (int i = 0; i < xnList.Count; i++) {
-				// float.Parse uses the current culture, so the decimal separator in the data must
-				// suit the device locale.
-				pos [i] = new Vector3 (float.Parse (xnList [i].InnerText), float.Parse (xnList2 [i].InnerText), float.Parse (xnList3 [i].InnerText));
+				// The data is read with the invariant culture's decimal point, whatever the locale.
+				pos [i] = new Vector3 (float.Parse (xnList [i].InnerText, CultureInfo.InvariantCulture), float.Parse (xnList2 [i].InnerText, CultureInfo.InvariantCulture), float.Parse (xnList3 [i].InnerText, CultureInfo.InvariantCulture));
 			}
 		} else {
 			xnList = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosX");
@@ -543,7 +543,7 @@ public class LadderMapReset : MonoBehaviour {
 			pos = new Vector3[xnList.Count];
 
 			for (int i = 0; i < xnList.Count; i++) {
-				pos [i] = new Vector3 (float.Parse (xnList [i].InnerText), float.Parse (xnList2 [i].InnerText), float.Parse (xnList3 [i].InnerText));
+				pos [i] = new Vector3 (float.Parse (xnList [i].InnerText, CultureInfo.InvariantCulture), float.Parse (xnList2 [i].InnerText, CultureInfo.InvariantCulture), float.Parse (xnList3 [i].InnerText, CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -591,7 +591,7 @@ public class LadderMapReset : MonoBehaviour {
 		XmlNodeList xnList = xmldoc.SelectNodes ("/FlipFlip/" + Node + "/" + Attribute);
 
 		if (xnList [0] != null) {
-			ReAttribute = float.Parse (xnList[0].InnerText);
+			ReAttribute = float.Parse (xnList[0].InnerText, CultureInfo.InvariantCulture);
 			return ReAttribute;
 		}
 
@@ -606,7 +606,7 @@ public class LadderMapReset : MonoBehaviour {
 		if (xnList [0] != null) {
 			ReAttribute = new float[xnList.Count];
 			for (int i = 0; i < xnList.Count; i++) {
-				ReAttribute [i] = float.Parse (xnList [i].InnerText);
+				ReAttribute [i] = float.Parse (xnList [i].InnerText, CultureInfo.InvariantCulture);
 			}
 			return ReAttribute;
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Designer panel that saves every object tagged "Maping" into one XML stage file, or reloads a
@@ -216,17 +217,16 @@ public class LadderMapSave : MonoBehaviour
             OBJNode.AppendChild(XmlThisPos);
 
             XmlElement dataX = xmlFile.CreateElement("PosX");
-            // float.ToString follows the current culture, so on a comma-decimal system 1.5 is
-            // written as "1,5".
-            dataX.InnerText = OBJPos.x.ToString();
+            // Floats are written with the invariant culture's decimal point, as the readers parse them.
+            dataX.InnerText = OBJPos.x.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataX);
 
             XmlElement dataY = xmlFile.CreateElement("PosY");
-            dataY.InnerText = OBJPos.y.ToString();
+            dataY.InnerText = OBJPos.y.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataY);
 
             XmlElement dataZ = xmlFile.CreateElement("PosZ");
-            dataZ.InnerText = OBJPos.z.ToString();
+            dataZ.InnerText = OBJPos.z.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataZ);
         }
         else
@@ -235,15 +235,15 @@ public class LadderMapSave : MonoBehaviour
             OBJNode.AppendChild(XmlThisPos);
 
             XmlElement dataX = xmlFile.CreateElement("PosX");
-            dataX.InnerText = OBJPos.x.ToString();
+            dataX.InnerText = OBJPos.x.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataX);
 
             XmlElement dataY = xmlFile.CreateElement("PosY");
-            dataY.InnerText = OBJPos.y.ToString();
+            dataY.InnerText = OBJPos.y.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataY);
 
             XmlElement dataZ = xmlFile.CreateElement("PosZ");
-            dataZ.InnerText = OBJPos.z.ToString();
+            dataZ.InnerText = OBJPos.z.ToString(CultureInfo.InvariantCulture);
             XmlThisPos.AppendChild(dataZ);
         }
     }
@@ -259,7 +259,7 @@ public class LadderMapSave : MonoBehaviour
     void SetAttribute(XmlNode OBJNode, string Attribute, float Value)
     {
         XmlElement dataAttribute = xmlFile.CreateElement(Attribute);
-        dataAttribute.InnerText = Value.ToString();
+        dataAttribute.InnerText = Value.ToString(CultureInfo.InvariantCulture);
         OBJNode.AppendChild(dataAttribute);
     }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml;
 
 using System.Text;
+using System.Globalization;
 
 
 /*
@@ -1574,7 +1575,7 @@ public class LoadGame : MonoBehaviour
             Z = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosZ");
         }
 
-        Pos = new Vector3(float.Parse(X[0].InnerText), float.Parse(Y[0].InnerText), float.Parse(Z[0].InnerText));
+        Pos = new Vector3(float.Parse(X[0].InnerText, CultureInfo.InvariantCulture), float.Parse(Y[0].InnerText, CultureInfo.InvariantCulture), float.Parse(Z[0].InnerText, CultureInfo.InvariantCulture));
 
         return Pos;
 
@@ -1582,8 +1583,8 @@ public class LoadGame : MonoBehaviour
 
     /// <summary>
     /// Returns null when there is no PosX. Otherwise PosY and PosZ must have at least as many
-    /// entries as PosX, because they are indexed by the PosX count. float.Parse uses the current
-    /// culture's decimal separator.
+    /// entries as PosX, because they are indexed by the PosX count. float.Parse reads the
+    /// invariant culture's decimal point.
     /// </summary>
     private Vector3[] GetArrPos(XmlDocument xmldoc, string Node, bool linkFalg)
     {
@@ -1609,7 +1610,7 @@ public class LoadGame : MonoBehaviour
         Pos = new Vector3[X.Count];
         for (int i = 0; i < X.Count; i++)
         {
-            Pos[i] = new Vector3(float.Parse(X[i].InnerText), float.Parse(Y[i].InnerText), float.Parse(Z[i].InnerText));
+            Pos[i] = new Vector3(float.Parse(X[i].InnerText, CultureInfo.InvariantCulture), float.Parse(Y[i].InnerText, CultureInfo.InvariantCulture), float.Parse(Z[i].InnerText, CultureInfo.InvariantCulture));
         }
 
         return Pos;
@@ -1668,7 +1669,7 @@ public class LoadGame : MonoBehaviour
 
         if (null != nodelist[0])
         {
-            value = float.Parse(nodelist[0].InnerText);
+            value = float.Parse(nodelist[0].InnerText, CultureInfo.InvariantCulture);
             return value;
         }
 
@@ -1687,7 +1688,7 @@ public class LoadGame : MonoBehaviour
             value = new float[nodelist.Count];
 
             for (int i = 0; i < nodelist.Count; i++)
-                value[i] = float.Parse(nodelist[i].InnerText);
+                value[i] = float.Parse(nodelist[i].InnerText, CultureInfo.InvariantCulture);
 
             return value;
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Builds one ladder stage from a randomly picked bundled XML level, with the tiles placed under
@@ -572,7 +573,7 @@ public class MapLoad : MonoBehaviour {
 
 	  
 	  
-	  pos = new Vector3(float.Parse(xnl_x[0].InnerText),float.Parse(xnl_y[0].InnerText),float.Parse(xnl_z[0].InnerText));
+	  pos = new Vector3(float.Parse(xnl_x[0].InnerText, CultureInfo.InvariantCulture),float.Parse(xnl_y[0].InnerText, CultureInfo.InvariantCulture),float.Parse(xnl_z[0].InnerText, CultureInfo.InvariantCulture));
 	  return pos;
 	}
 	
@@ -605,7 +606,7 @@ public class MapLoad : MonoBehaviour {
 	  for(int i = 0; i < pos.Length ;i++)
 	  {
 
-		pos[i] = new Vector3(float.Parse(xnl_x[i].InnerText),float.Parse(xnl_y[i].InnerText),float.Parse(xnl_z[i].InnerText));
+		pos[i] = new Vector3(float.Parse(xnl_x[i].InnerText, CultureInfo.InvariantCulture),float.Parse(xnl_y[i].InnerText, CultureInfo.InvariantCulture),float.Parse(xnl_z[i].InnerText, CultureInfo.InvariantCulture));
 	  }
 	  return pos;
 	}
@@ -659,7 +660,7 @@ public class MapLoad : MonoBehaviour {
 	  
 	  if(xnl_x[0]!= null)
 	  {
-		f_count = float.Parse(xnl_x[0].InnerText);
+		f_count = float.Parse(xnl_x[0].InnerText, CultureInfo.InvariantCulture);
 		return f_count;
 	  }
 	  else
@@ -682,7 +683,7 @@ public class MapLoad : MonoBehaviour {
 		f_count = new float[xnl_x.Count];
 		for(int i = 0;i<f_count.Length;i++)
 		{
-		  f_count[i] = float.Parse(xnl_x[i].InnerText);
+		  f_count[i] = float.Parse(xnl_x[i].InnerText, CultureInfo.InvariantCulture);
 		}
 		return f_count;
 	  }

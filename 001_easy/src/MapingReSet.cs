@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml;
 using System;
 using System.Security;
+using System.Globalization;
 
 //20150525 MapingReSet 스테이지 파일 생성
 public class MapingReSet : MonoBehaviour
@@ -1559,13 +1560,13 @@ public class MapingReSet : MonoBehaviour
       questionNodeList2 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosY");
       questionNodeList3 = xmldoc.SelectNodes("/FlipFlip/" + Node + "/LinkPos/PosZ");
     }
-    GetPos = new Vector3(float.Parse(questionNodeList[0].InnerText), float.Parse(questionNodeList2[0].InnerText), float.Parse(questionNodeList3[0].InnerText));
+    GetPos = new Vector3(float.Parse(questionNodeList[0].InnerText, CultureInfo.InvariantCulture), float.Parse(questionNodeList2[0].InnerText, CultureInfo.InvariantCulture), float.Parse(questionNodeList3[0].InnerText, CultureInfo.InvariantCulture));
     return GetPos;
   }
   /// <summary>
   /// The result is null only when there is no PosX. The PosY and PosZ lists must be at least as
-  /// long as PosX. float.Parse follows the current culture, so a comma-decimal locale reads "1.5"
-  /// differently.
+  /// long as PosX. float.Parse reads the invariant culture's decimal point on every
+  /// locale.
   /// </summary>
   Vector3[] GetArrPos(XmlDocument xmldoc, string Node, bool linkFalg)
   {
@@ -1597,7 +1598,7 @@ public class MapingReSet : MonoBehaviour
       GetArrPos = new Vector3[questionNodeList.Count];
       for (int i = 0; i < questionNodeList.Count; i++)
       {
-        GetArrPos[i] = new Vector3(float.Parse(questionNodeList[i].InnerText), float.Parse(questionNodeList2[i].InnerText), float.Parse(questionNodeList3[i].InnerText));
+        GetArrPos[i] = new Vector3(float.Parse(questionNodeList[i].InnerText, CultureInfo.InvariantCulture), float.Parse(questionNodeList2[i].InnerText, CultureInfo.InvariantCulture), float.Parse(questionNodeList3[i].InnerText, CultureInfo.InvariantCulture));
       }
     }
 
@@ -1650,7 +1651,7 @@ public class MapingReSet : MonoBehaviour
     questionNodeList = xmldoc.SelectNodes("/FlipFlip/" + Node + "/" + Attribute);
     if (questionNodeList[0] != null)
     {
-      GetAttribute = float.Parse(questionNodeList[0].InnerText);
+      GetAttribute = float.Parse(questionNodeList[0].InnerText, CultureInfo.InvariantCulture);
       return GetAttribute;
     }
 
@@ -1670,7 +1671,7 @@ public class MapingReSet : MonoBehaviour
       GetArrAttribute = new float[questionNodeList.Count];
       for (int i = 0; i < questionNodeList.Count; i++)
       {
-        GetArrAttribute[i] = float.Parse(questionNodeList[i].InnerText);
+        GetArrAttribute[i] = float.Parse(questionNodeList[i].InnerText, CultureInfo.InvariantCulture);
       }
       return GetArrAttribute;
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 
 
 /// <summary>
@@ -559,28 +560,27 @@ public class MapingSet : MonoBehaviour {
             OBJNode.AppendChild (ThisnPosNode);
     
             XmlElement PosX = xmlFile.CreateElement ("PosX");
-            // Float ToString uses the current culture, so on a comma-decimal locale 1.5 is written
-            // as "1,5", and the reader must parse with the same culture.
-            PosX.InnerText = OBJPos.x.ToString ();
+            // Floats are written with the invariant culture's decimal point, as the readers parse them.
+            PosX.InnerText = OBJPos.x.ToString (CultureInfo.InvariantCulture);
             ThisnPosNode.AppendChild (PosX);
             XmlElement PosY = xmlFile.CreateElement ("PosY");
-            PosY.InnerText = OBJPos.y.ToString ();
+            PosY.InnerText = OBJPos.y.ToString (CultureInfo.InvariantCulture);
             ThisnPosNode.AppendChild (PosY);
             XmlElement PosZ = xmlFile.CreateElement ("PosZ");
-            PosZ.InnerText = OBJPos.z.ToString ();
+            PosZ.InnerText = OBJPos.z.ToString (CultureInfo.InvariantCulture);
             ThisnPosNode.AppendChild (PosZ);
         } else {
             XmlNode LinkPosNode = xmlFile.CreateNode (XmlNodeType.Element, "LinkPos", string.Empty);
             OBJNode.AppendChild (LinkPosNode);
     
             XmlElement PosX = xmlFile.CreateElement ("PosX");
-            PosX.InnerText = OBJPos.x.ToString ();
+            PosX.InnerText = OBJPos.x.ToString (CultureInfo.InvariantCulture);
             LinkPosNode.AppendChild (PosX);
             XmlElement PosY = xmlFile.CreateElement ("PosY");
-            PosY.InnerText = OBJPos.y.ToString ();
+            PosY.InnerText = OBJPos.y.ToString (CultureInfo.InvariantCulture);
             LinkPosNode.AppendChild (PosY);
             XmlElement PosZ = xmlFile.CreateElement ("PosZ");
-            PosZ.InnerText = OBJPos.z.ToString ();
+            PosZ.InnerText = OBJPos.z.ToString (CultureInfo.InvariantCulture);
             LinkPosNode.AppendChild (PosZ);
         }
     }
@@ -593,7 +593,7 @@ public class MapingSet : MonoBehaviour {
     
     void SetAttribute(XmlNode OBJNode, string Attribute, float Value){
         XmlElement attribute = xmlFile.CreateElement (Attribute);
-        attribute.InnerText = Value.ToString ();
+        attribute.InnerText = Value.ToString (CultureInfo.InvariantCulture);
         OBJNode.AppendChild (attribute);
     }
     
