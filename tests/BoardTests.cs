@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -28,6 +29,8 @@ namespace Game.Tests
             Assert.NotEqual(tachi, StaticGameInfor.Tachi[0].transform.localPosition);
             Assert.True(turtle.Distinct().Count() > 10);
             Assert.Contains(Enumerable.Range(0, 45), i => turtle[i] == turtle[i + 5]);
+            play.Do("wait 1");  // walking again after its run
+            Assert.False(StaticGameInfor.Tachi[0].GetComponent<Tachi>().RunEffect.activeSelf);
         }
 
         [Fact]
@@ -122,6 +125,24 @@ namespace Game.Tests
             play.Do("wait 4");
             Assert.Empty(StaticGameInfor.Tachi);
             Assert.True(Play.Active("ClearPopup"));
+        }
+
+        [Fact]
+        public void TwoFlamesOnOneEnemyCountItOnce()
+        {
+            // Stage 5 with a second flamethrower aimed at the same tile and a second Tachi out of reach.
+            var play = Play.OnDataCopy("2_WorldMap");
+            string file = Path.Combine(play.DataFolder, "Resources", "Xml", "0", "5.xml");
+            string pos(int x, int z) { return "<ThisPos><PosX>" + x + "</PosX><PosY>0</PosY><PosZ>" + z + "</PosZ></ThisPos>"; }
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<AOCount>1</AOCount>", "<AOCount>2</AOCount>")
+                .Replace("</Flame>", pos(-1, -1) + "<Sprite>Trap_Damage_Flame</Sprite><FlameState>UP</FlameState><RotationVector>None</RotationVector><ChargeTime>1</ChargeTime><SprayTime>2</SprayTime><FlameFirstTime>0</FlameFirstTime><ChargeSpray>True</ChargeSpray></Flame>")
+                .Replace("<Tachi><Count>1</Count>", "<Tachi><Count>2</Count>")
+                .Replace("</Tachi_Attribute>", "<Load_1>" + pos(2, 3) + pos(-2, 3) + "</Load_1><State>Reverse</State><WalkSpeed>1</WalkSpeed><RunSpeed>2</RunSpeed><WarkingTime>3</WarkingTime><HoldTime>1</HoldTime><RunTime>1</RunTime></Tachi_Attribute>"));
+            play.Stage(0, 4);
+            Assert.Equal(2, StaticGameInfor.Tachi.Count);
+            play.Do("wait 4");
+            Assert.Single(StaticGameInfor.Tachi);
+            Assert.False(Play.Active("ClearPopup"));
         }
 
         [Fact]

@@ -17,7 +17,8 @@ public class FireTrap : MonoBehaviour
     {
         Destroy(other);
         // The enemy is removed from its StaticGameInfor list before it is destroyed, so other
-        // scripts that loop over those lists do not find it again.
+        // scripts that loop over those lists do not find it again, and only an enemy still in
+        // its list gets here, so each is counted once.
         GC.DeleteOBJCount(1);
     }
 
@@ -27,16 +28,16 @@ public class FireTrap : MonoBehaviour
         switch (TagName)
         {
             case "Tachi":
-                StaticGameInfor.Tachi.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Tachi.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Mongchi":
-                StaticGameInfor.Mongchi.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Mongchi.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Pooling":
-                StaticGameInfor.Pooling.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Pooling.Remove(other))
+                    DeleteOBJ(other);
                 break;
         }
     }

@@ -136,8 +136,8 @@ public class FlipTile : MonoBehaviour {
 	
 	//연결된 타일로 바꾸는 함수
 	public void TChangeTriTile(){
-		// Each call plays the next Triple clip; the third call also counts the flip and marks the
-		// tile done.
+		// Each call plays the next Triple clip; the third call also counts the flip (in a game)
+		// and marks the tile done.
 		if(TripleAnim < 3){
 			
 			BGMManager.Instance.PlayOnShotBGM("Sound_TileRot");
@@ -147,7 +147,8 @@ public class FlipTile : MonoBehaviour {
 		
 		
 		if(TripleAnim == 3){//3번이 되면 
-			SetFlipCount(1);
+			if(GC != null)
+				SetFlipCount(1);
 			
 			SetFlipState("TripleTile");
 		}

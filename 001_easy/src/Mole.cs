@@ -50,6 +50,7 @@ public class Mole : MonoBehaviour
     {
         SetScript();
         SetMoleState(mas);
+        thispos = pos;
         // Shifts world coordinates by 6 to get grid indices, so a tile at x = -6 maps to column 0.
         int x = (int)(pos.x + 6f);
         int z = (int)(pos.z + 6f);

@@ -77,8 +77,9 @@ public class Mongchi : MonoBehaviour
     {
         StopCoroutine("MongchiMove");
         transform.localPosition = StartTile.transform.localPosition;
-        // Seeds the search frontier; LoadIndex starts at 0, so neighbours of the start get
-        // distance 1.
+        // Seeds the search frontier, dropping what an aborted search left; LoadIndex starts at 0,
+        // so neighbours of the start get distance 1.
+        LoadIndexArr.Clear();
         LoadIndexArr.Add(StartTile);
         ArrivalTile = PC.GetPlayerPosition();
         count = 0;
@@ -381,6 +382,13 @@ public class Mongchi : MonoBehaviour
             return;
         }
 
+        // A traced tile that was removed from the board starts the search over.
+        if (tempNextLoadArr == null)
+        {
+            ReSet();
+            return;
+        }
+
         Vector3 pos = tempNextLoadArr.transform.localPosition;
         int _1 = (int)(pos.x + 6f);
         int _2 = (int)(pos.z + 6f);
@@ -390,7 +398,7 @@ public class Mongchi : MonoBehaviour
         int tried = 0;
         do
         {
-            if (tempNextLoadArr == null || tried == 15)
+            if (tried == 15)
             {
                 ReSet();
                 return;

@@ -314,8 +314,14 @@ public class MovingWalkTile : MonoBehaviour
                 yield return new WaitForSeconds(0f);
             }
 
-            // After a pause ends, a full WFS wait starts again, so a pause resets the countdown.
-            yield return new WaitForSeconds(WFS);
+            // The WFS wait counts only playing time, so a pause during it holds the countdown.
+            float wait = 0f;
+            while (wait < WFS)
+            {
+                yield return new WaitForSeconds(0f);
+                if (GC.GS == GameState.GamePlaying)
+                    wait += Time.deltaTime;
+            }
             SetMWState();
         }
     }

@@ -89,9 +89,12 @@ public class PlayerController : MonoBehaviour
 
         this.Speed = PS;
         this.SSVal = 1f;
-        // Only the first start point places the character; the array holds all of them for later
-        // lookups.
+        // Only the first start point places the character and is its tile; the array holds all
+        // of them for later lookups.
         this.transform.position = StartPoint[0].transform.position;
+        StartTile = StartPoint[0];
+        tempDP = StartTile.transform.localPosition;
+        DP = tempDP;
     }
 
     public void SetStart(Vector3[] SP, float PS)
@@ -639,28 +642,29 @@ public class PlayerController : MonoBehaviour
         BGMManager.Instance.PlayOnShotBGM("Sound_Banana");
 
         // Each kind is taken out of its shared list before it is destroyed, so other code reading
-        // the list never sees a destroyed object. Unknown tags only play the effect and sound.
+        // the list never sees a destroyed object; one that is no longer listed is not counted
+        // again. Unknown tags only play the effect and sound.
         switch (Tag)
         {
             case "Tachi":
-                StaticGameInfor.Tachi.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Tachi.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Mongchi":
-                StaticGameInfor.Mongchi.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Mongchi.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Pooling":
-                StaticGameInfor.Pooling.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Pooling.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Turtle":
-                StaticGameInfor.Turtle.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Turtle.Remove(other))
+                    DeleteOBJ(other);
                 break;
             case "Mole":
-                StaticGameInfor.Mole.Remove(other);
-                DeleteOBJ(other);
+                if (StaticGameInfor.Mole.Remove(other))
+                    DeleteOBJ(other);
                 break;
         }
     }

@@ -268,7 +268,7 @@ public class Pooling : MonoBehaviour
         {
             PAS = PoolingAnimState.Down;
         }
-        else if (CurPos.x != WorPoint.x && CurPos.z != WorPoint.z && CurPos.y < WorPoint.y)
+        else if ((CurPos.x != WorPoint.x || CurPos.z != WorPoint.z) && CurPos.y < WorPoint.y)
         {
             PAS = PoolingAnimState.UP;
         }

@@ -109,6 +109,9 @@ public class Tachi : MonoBehaviour {
 		SetStartTime(WT, HT, RT);
 		SetStartSpeed(WS, RS);
 		
+		loadpos = load;
+		LoadIndex = 0;
+		
 		Load = new GameObject[load.Length];
 		
 		for(int i = 0; i < load.Length; i++){
@@ -149,10 +152,11 @@ public class Tachi : MonoBehaviour {
 				if(Delay > WarkingTime + HoldTime + RunTime){
 					//Delay 초기화
 					Delay = 0;
+					SetRunEffect(false);
 				}
 			}else {
 				// The run effect is switched on in the last half second of the pause, so it shows
-				// before running starts.
+				// before running starts; it goes off when the cycle starts again.
 				if(Delay > WarkingTime + HoldTime - 0.5f){
 					SetRunEffect(true);
 				}

@@ -74,6 +74,9 @@ public class Turtle : MonoBehaviour {
 		
 		WalkSpeed = WS;
 		
+		loadpos = load;
+		LoadIndex = 0;
+		
 		Load = new GameObject[load.Length];
 		
 		for(int i = 0; i < load.Length; i++){
