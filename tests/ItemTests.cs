@@ -153,7 +153,9 @@ namespace Game.Tests
         {
             var play = new Play();
             play.Do("click WorldMapController LifeAdd 20");
-            play.Stage(0, 8, "click ItemCall_2", "click ItemCall_4", "click ItemCall_5");
+            // The back key on the loading screen closes the start popup but keeps the chosen items.
+            play.Do("click Chapter_0 SetPuzzle", "click ChapterPuzz_8 SetChoice", "click WorldMapController PuzzleChake", "click ItemCall_2", "click ItemCall_4", "click ItemCall_5",
+                "click WorldMapController SetGameStart", "key Escape 0", "wait 2", "click PopUpOnOff OffNoticePopup", "wait 3.2");
             Vector3 mongchi = StaticGameInfor.Mongchi[0].transform.localPosition;
             play.Do("click CashItemSlot_1 CallItem", "wait 1.5");
             Assert.Equal(mongchi, StaticGameInfor.Mongchi[0].transform.localPosition);

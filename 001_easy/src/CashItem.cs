@@ -183,6 +183,7 @@ public class CashItem : MonoBehaviour {
 
         if (flag)
         {
+            tempStunTime = 0.0f;
 			//사운드2
 			BGMManager.Instance.PlayOnShotBGM("Sound_CashItem2");
             OnBuffList("StuningBuffList");
@@ -238,9 +239,11 @@ public class CashItem : MonoBehaviour {
         PC.SetUnBeatableFlag(flag);
         SetUnBeatableFlag(flag);
 
-        // Only switching on plays a sound and shows the buff; switching off is silent.
+        // Only switching on plays a sound and shows the buff, and it starts the full time again;
+        // switching off is silent.
         if (flag)
         {
+            tempUnBeatableTime = 0.0f;
             //사운드1
 		    BGMManager.Instance.PlayOnShotBGM("Sound_CashItem1");
 
@@ -252,8 +255,6 @@ public class CashItem : MonoBehaviour {
 
     private void UnBeatableItme()
     {
-        // The counter is not reset when a new power item is used during an active one, so that use
-        // only lasts the remaining time.
         if (tempUnBeatableTime > UnBeatableTime)
         {
             UnBeatable(false);

@@ -63,8 +63,7 @@ public class ItemSlot : MonoBehaviour {
 	public void SetSelectItem()
 	{
 		StaticGameInfor.ItemName = new string[Item.Length];
-		// This stores the same array, not a copy, so later ReSet calls also change
-		// StaticGameInfor.ItemName.
-		StaticGameInfor.ItemName = Item;
+		// A copy, so later ReSet calls leave StaticGameInfor.ItemName as chosen.
+		Item.CopyTo(StaticGameInfor.ItemName, 0);
 	}
 }
