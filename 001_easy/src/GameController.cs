@@ -535,7 +535,7 @@ public class GameController : MonoBehaviour {
 						BGMManager.Instance.Stop();
 					}else if(GM1 == GameMode1.PVCMode){
 						UI.OnGameResultPopup(PC.GetSpriteName(), MyScore, "Boss", AdversaryScore);
-						if(MyScore - AdversaryScore == 1)
+						if(MyScore - AdversaryScore == 1 && StaticUIInfor.InGameAchiMission != null)
 							StaticUIInfor.InGameAchiMission[4] = true;
 					}
 					GS = GameState.None;
@@ -547,7 +547,8 @@ public class GameController : MonoBehaviour {
 					GameTime = 0;
 					UI.OnGameResultPopup(ClearFlag, PC.GetSpriteName(), FailText);
 
-					StaticUIInfor.InGameDWMission[4] = true;
+					if(StaticUIInfor.InGameDWMission != null)
+						StaticUIInfor.InGameDWMission[4] = true;
 					GS = GameState.None;
 
 					BGMManager.Instance.PlayOnShotBGM("UI_Fail");
@@ -578,12 +579,12 @@ public class GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Index 0 falls back to slot 1 when slot 0 is already showing, so two effects can run at once.
-	/// A negative index is ignored.
+	/// Showing index 0 falls back to slot 1 when slot 0 is already showing, so two effects can run
+	/// at once. A negative index is ignored.
 	/// </summary>
 	public void SetGGUEffect(int i, bool flag){
 		if(i >= 0){
-			if(i == 0 && GGUEffect[0].activeInHierarchy){
+			if(flag && i == 0 && GGUEffect[0].activeInHierarchy){
 				i = 1;
 			}
 			if(flag)
@@ -745,10 +746,10 @@ public class GameController : MonoBehaviour {
 	
 	void ScoreAnim(){
 		BGMManager.Instance.PlayOnShotBGM("Sound_Score");
-		// StopCoroutine with a new enumerator does not stop the running one, so an earlier
-		// coroutine can turn the tween off early.
-		StopCoroutine(StarTween());
-		StartCoroutine(StarTween());
+		// Started by name so that a newer score stops the running one, which would turn the
+		// tween off early.
+		StopCoroutine("StarTween");
+		StartCoroutine("StarTween");
 	}
 	
 	IEnumerator StarTween()
@@ -781,12 +782,14 @@ public class GameController : MonoBehaviour {
 	
 	/// <summary>
 	/// Pausing the app closes any notice and opens the environment popup, which makes Update pause
-	/// play.
+	/// play; resuming leaves them as they are.
 	/// </summary>
 	public void OnApplicationPause(bool pause){
-		if(UI.NoticePopup.activeInHierarchy){
-			UI.OffNoticePopup();
+		if(pause){
+			if(UI.NoticePopup.activeInHierarchy){
+				UI.OffNoticePopup();
+			}
+			UI.OnEnvironmentPopUp();
 		}
-		UI.OnEnvironmentPopUp();
 	}
 }

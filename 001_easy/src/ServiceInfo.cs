@@ -31,12 +31,13 @@ public class ServiceInfo : MonoBehaviour
 
     public void LoadXML()
     {
+        XmlTextReader textReader = null;
         try
         {
             CheckLoad();
             if (LoadFlag)
             {
-                XmlTextReader textReader = new XmlTextReader(FileLoad);
+                textReader = new XmlTextReader(FileLoad);
                 // With no resolver, external entities and DTDs referenced by the file are not
                 // fetched.
                 textReader.XmlResolver = null;
@@ -67,8 +68,10 @@ public class ServiceInfo : MonoBehaviour
         catch (Exception e)
         {
             // Any read or decrypt error is only logged, and ServiceFlag keeps whatever value it
-            // held.
+            // held; the file is closed.
             Debug.Log(e.Message);
+            if (textReader != null)
+                textReader.Close();
         }
     }
 

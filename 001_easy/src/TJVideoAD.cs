@@ -2,8 +2,8 @@ using UnityEngine;
 using TapjoyUnity;
 
 /// <summary>
-/// The handlers are attached to the static TJPlacement events on enable, so they receive callbacks
-/// for every placement in the app, not just this one.
+/// The handlers are attached to the static TJPlacement events on enable (and detached on disable),
+/// so they receive callbacks for every placement in the app, not just this one.
 /// </summary>
 public class TJVideoAD : MonoBehaviour
 {
@@ -21,6 +21,14 @@ public class TJVideoAD : MonoBehaviour
         TJPlacement.OnRequestFailure += HandlePlacementRequestFailure;
         TJPlacement.OnContentReady += HandlePlacementContentReady;
         TJPlacement.OnContentShow += HandlePlacementContentShow;
+    }
+
+    void OnDisable()
+    {
+        TJPlacement.OnRequestSuccess -= HandlePlacementRequestSuccess;
+        TJPlacement.OnRequestFailure -= HandlePlacementRequestFailure;
+        TJPlacement.OnContentReady -= HandlePlacementContentReady;
+        TJPlacement.OnContentShow -= HandlePlacementContentShow;
     }
 
     public void HandlePlacementRequestSuccess(TJPlacement placement)

@@ -325,7 +325,7 @@ public class WorldMapController : MonoBehaviour {
             }
         }
         else if(TRS.GetDay() == 1) {
-            if(System.DateTime.Now.Hour >= 6) {
+            if(System.DateTime.Now.Hour >= 6 || UC.GetHour() < 6) {
                 ReSetDay();
             }
         }

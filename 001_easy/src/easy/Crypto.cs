@@ -41,6 +41,9 @@ namespace easy {
             catch {
                 _ret = string.Empty;
             }
+            finally {
+                _encryptor.Dispose();
+            }
             return _ret;
         }
 
@@ -61,6 +64,9 @@ namespace easy {
             }
             catch {
                 _ret = string.Empty;
+            }
+            finally {
+                _decryptor.Dispose();
             }
             return _ret;
         }
