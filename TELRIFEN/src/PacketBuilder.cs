@@ -232,7 +232,7 @@ namespace TELRIFEN
 		/// Sorts keys in descending order and never returns 0. As a result SortedList.Add never
 		/// sees a duplicate key, and textures of equal size are all kept.
 		/// </summary>
-		public class DegreeComparer:IComparer<int>{  
+		public class DescendingComparer:IComparer<int>{  
 			public int Compare(int x, int y){
 				if(x > y)  
 					return -1;
@@ -253,7 +253,7 @@ namespace TELRIFEN
 
 				Texture[] textures = (Texture[]) Resources.FindObjectsOfTypeAll(typeof (Texture)); 
 
-				SortedList<int, string> sortlist = new SortedList<int, string>(new DegreeComparer());
+				SortedList<int, string> sortlist = new SortedList<int, string>(new DescendingComparer());
 				
 				for (int i = 0; i < textures.Length; ++i){
 					// Textures whose names start with "d_" are left out of both the list and the
@@ -272,8 +272,7 @@ namespace TELRIFEN
 				}
 				
 				// Integer division truncates, so 3,000,000 B gives "Total:2929KB".
-				String totalMenSize=String.Concat("Total:",textureTotalSize/1024 ,"KB");
-				sb.Append(totalMenSize);
+				sb.Append(String.Concat("Total:",textureTotalSize/1024 ,"KB"));
 			
 			} catch (Exception) {
 				return "";
