@@ -56,7 +56,7 @@ namespace UnityEngine
         static string FindDataPath()
         {
             for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "001_easy"))) return Path.Combine(d.FullName, "001_easy");
+                if (Directory.Exists(Path.Combine(d.FullName, "easy"))) return Path.Combine(d.FullName, "easy");
             return Directory.GetCurrentDirectory();
         }
 
