@@ -289,50 +289,50 @@ public class Mongchi : MonoBehaviour
     {
         GameObject tempGO_Tile = null;
 
-        // Checks up, down, right, down-left neighbours in that fixed order on a 13 by 13 grid
+        // Checks the up, down, right and left neighbours in that fixed order on a 13 by 13 grid
         // (indices 0 to 12).
         Vector3 pos = tempLIA.transform.localPosition;
-        int _1 = (int)(pos.x + 6f);
-        int _2 = (int)(pos.z + 6f);
+        int x = (int)(pos.x + 6f);
+        int z = (int)(pos.z + 6f);
 
-        if (_2 + 1 < 13)
+        if (z + 1 < 13)
         {
-            if (TC.GetTileNull(_1, _2 + 1))
+            if (TC.GetTileNull(x, z + 1))
             {
-                tempGO_Tile = TC.GetTile(_1, _2 + 1);
+                tempGO_Tile = TC.GetTile(x, z + 1);
                 if (IndexSetting(tempGO_Tile))
                 {
                     return;
                 }
             }
         }
-        if (_2 - 1 >= 0)
+        if (z - 1 >= 0)
         {
-            if (TC.GetTileNull(_1, _2 - 1))
+            if (TC.GetTileNull(x, z - 1))
             {
-                tempGO_Tile = TC.GetTile(_1, _2 - 1);
+                tempGO_Tile = TC.GetTile(x, z - 1);
                 if (IndexSetting(tempGO_Tile))
                 {
                     return;
                 }
             }
         }
-        if (_1 + 1 < 13)
+        if (x + 1 < 13)
         {
-            if (TC.GetTileNull(_1 + 1, _2))
+            if (TC.GetTileNull(x + 1, z))
             {
-                tempGO_Tile = TC.GetTile(_1 + 1, _2);
+                tempGO_Tile = TC.GetTile(x + 1, z);
                 if (IndexSetting(tempGO_Tile))
                 {
                     return;
                 }
             }
         }
-        if (_1 - 1 >= 0)
+        if (x - 1 >= 0)
         {
-            if (TC.GetTileNull(_1 - 1, _2))
+            if (TC.GetTileNull(x - 1, z))
             {
-                tempGO_Tile = TC.GetTile(_1 - 1, _2);
+                tempGO_Tile = TC.GetTile(x - 1, z);
                 if (IndexSetting(tempGO_Tile))
                 {
                     return;
@@ -390,8 +390,8 @@ public class Mongchi : MonoBehaviour
         }
 
         Vector3 pos = tempNextLoadArr.transform.localPosition;
-        int _1 = (int)(pos.x + 6f);
-        int _2 = (int)(pos.z + 6f);
+        int x = (int)(pos.x + 6f);
+        int z = (int)(pos.z + 6f);
         // Tries random directions until a neighbour one step closer to the start is found;
         // LoadSetting returns false on success. Once all four have failed (a tile was removed
         // from the board), the search starts over.
@@ -409,27 +409,27 @@ public class Mongchi : MonoBehaviour
             switch (random)
             {
                 case 0:
-                    if (_2 + 1 < 13)
+                    if (z + 1 < 13)
                     {
-                        tempSetGO = TC.GetTile(_1, _2 + 1);
+                        tempSetGO = TC.GetTile(x, z + 1);
                     }
                     break;
                 case 1:
-                    if (_2 - 1 >= 0)
+                    if (z - 1 >= 0)
                     {
-                        tempSetGO = TC.GetTile(_1, _2 - 1);
+                        tempSetGO = TC.GetTile(x, z - 1);
                     }
                     break;
                 case 2:
-                    if (_1 + 1 < 13)
+                    if (x + 1 < 13)
                     {
-                        tempSetGO = TC.GetTile(_1 + 1, _2);
+                        tempSetGO = TC.GetTile(x + 1, z);
                     }
                     break;
                 case 3:
-                    if (_1 - 1 >= 0)
+                    if (x - 1 >= 0)
                     {
-                        tempSetGO = TC.GetTile(_1 - 1, _2);
+                        tempSetGO = TC.GetTile(x - 1, z);
                     }
                     break;
             }
