@@ -1,5 +1,5 @@
 // The host's part: loads a scene, runs its frames and plays the player's taps and keys from typed
-// commands (shared/DESIGN.md, "The start").
+// commands (README, "The start").
 using System;
 using System.Globalization;
 using System.IO;

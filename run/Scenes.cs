@@ -1,5 +1,5 @@
 // The host's part: builds each scene's objects in code, as the scene files would hold them, and
-// fills the fields that the scripts read (shared/DESIGN.md, "The start").
+// fills the fields that the scripts read (README, "The start").
 using System;
 using System.Collections.Generic;
 using System.Linq;

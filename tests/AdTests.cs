@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: ads and the free-lives offer.
+    // Ads and the free-lives offer.
     public class AdTests
     {
         [Fact]

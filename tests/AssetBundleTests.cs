@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: asset bundles (LoadAssetbundle): its scene, and a loader of the test's own pointed at a bundle.
+    // Asset bundles (LoadAssetbundle): its scene, and a loader of the test's own pointed at a bundle.
     public class AssetBundleTests
     {
         [Fact]

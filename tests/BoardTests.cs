@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: enemies, traps and special tiles in a stage (chapter 0's stage files, tile = stage - 1).
+    // Enemies, traps and special tiles in a stage (chapter 0's stage files, tile = stage - 1).
     public class BoardTests
     {
         static Vector3 Player { get { return StaticGameInfor.Player.transform.localPosition; } }

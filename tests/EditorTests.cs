@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: the stage editor and the ladder editor, writing into a copy of the data.
+    // The stage editor and the ladder editor, writing into a copy of the data.
     public class EditorTests
     {
         /// <summary>A board's ladder tiles as "x,z,type", in order.</summary>

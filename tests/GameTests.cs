@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: play a stage, to its result and back to the world map.
+    // Play a stage, to its result and back to the world map.
     public class GameTests
     {
         [Fact]

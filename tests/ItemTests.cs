@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: items, buffs and cash items in a stage.
+    // Items, buffs and cash items in a stage.
     public class ItemTests
     {
         static PlayerController PC { get { return StaticGameInfor.PC; } }

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: the ladder bonus game.
+    // The ladder bonus game.
     public class LadderTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: missions and achievements (day/week missions in DayWeekMissionInfor order, achievement groups by tier).
+    // Missions and achievements (day/week missions in DayWeekMissionInfor order, achievement groups by tier).
     public class MissionTests
     {
         static string Name(int bar) { return Play.Label("MissionName_" + bar); }

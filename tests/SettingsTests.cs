@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: coupons and settings (codes from Xml/Coupon.xml: WELCOME10, SPRING5, EXPIRED20).
+    // Coupons and settings (codes from Xml/Coupon.xml: WELCOME10, SPRING5, EXPIRED20).
     public class SettingsTests
     {
         static string Redeem(Play play, string code)

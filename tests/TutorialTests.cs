@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: the tutorials and the advice popup.
+    // The tutorials and the advice popup.
     public class TutorialTests
     {
         static string Taps(string obj, int n) { return string.Join("\n", Enumerable.Repeat("click " + obj + " SetTouchNext\nwait 0.35", n)); }

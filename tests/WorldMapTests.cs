@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Issue: the start and the world map.
+    // The start and the world map.
     public class WorldMapTests
     {
         [Fact]
