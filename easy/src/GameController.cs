@@ -307,7 +307,7 @@ public class GameController : MonoBehaviour {
 		
 		// Orthographic size is half the visible height, so a map of 9 gives 4, showing 8 units
 		// between the outer tile centres.
-		CAMERA.orthographicSize = (float)(mapsize - 1) * 0.5f;
+		CAMERA.orthographicSize = (mapsize - 1) * 0.5f;
 		EnPOP = UI.EnvironmentPopUp;
 
 		UI.SetSecnePopUpOnFlag(false);
@@ -378,15 +378,15 @@ public class GameController : MonoBehaviour {
 	void SetBarUI(){
 		switch(GM2){
 		case GameMode2.GetScoreMode:
-			// Integer division happens before the float cast, so the bar moves in whole percents,
+			// Integer division happens before the float product, so the bar moves in whole percents,
 			// e.g. 7*100/40 = 17 gives 0.17.
-			BarPersent = (float)((tempGetScore*100) / GetScore) * 0.01f;
+			BarPersent = (tempGetScore*100) / GetScore * 0.01f;
 			ScoreBar.fillAmount = BarPersent;
 			break;
 		case GameMode2.LimitTimeMode:
 			// Remaining fraction of the limit; below 0.1 the bar animation speeds up to 15 fps as
 			// a warning.
-			BarPersent = (float)((LimitTime-GameTime)*100) / LimitTime * 0.01f;
+			BarPersent = (LimitTime-GameTime)*100 / LimitTime * 0.01f;
 			if(BarPersent < 0.1f){
 				SetBarAnimFrame(15);
 			}
@@ -395,7 +395,7 @@ public class GameController : MonoBehaviour {
 		case GameMode2.PoolingRegen:
 			// Progress within the current regen period: with LimitTime 10, ReJenIndex 1 and
 			// GameTime 13, this is 0.7, so the bar fills to 0.3.
-			BarPersent = (float)(LimitTime-(GameTime-(LimitTime*ReJenIndex)))*100 / LimitTime * 0.01f;
+			BarPersent = (LimitTime-(GameTime-(LimitTime*ReJenIndex)))*100 / LimitTime * 0.01f;
 			PoolingBar.fillAmount = 1 - BarPersent;
 			break;			
 		}
