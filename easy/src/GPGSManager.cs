@@ -33,7 +33,7 @@ public class GPGSManager : MonoBehaviour {
     
     Action<bool> mAuthCallback = null;
 
-    bool SighIn;
+    bool SignedIn;
 
     void Awake()
     {
@@ -47,11 +47,11 @@ public class GPGSManager : MonoBehaviour {
 
             if (success)
             {
-                SighIn = true;
+                SignedIn = true;
             }
             else
             {
-                SighIn = false;
+                SignedIn = false;
             }
         };
 
@@ -72,7 +72,7 @@ public class GPGSManager : MonoBehaviour {
         if(Social.localUser.authenticated)
         {
             ((PlayGamesPlatform)Social.Active).SignOut();
-            SighIn = false;
+            SignedIn = false;
 
         }
     }
